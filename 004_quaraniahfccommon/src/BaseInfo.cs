@@ -1,6 +1,4 @@
 using System;
-using MySnmp;
-using AdventNet.Snmp.Beans;
 
 namespace quarania.hfc.common
 {

@@ -5,7 +5,6 @@ using System.Text;
 using System.IO;
 using System.Net;
 using System.Security.Cryptography;
-using adventnet.snmp.beans;
 using adventnet.snmp.snmp2;
 using System.Collections;
 using System.IO;
