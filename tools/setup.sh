@@ -1,9 +1,9 @@
 #!/bin/sh
-# Installs what a new Debian machine lacks: Mono with its Facades and Windows Forms,
+# Installs what a new Debian machine lacks: Mono with its Facades and Windows Forms, a Chinese font,
 # Mono.Data.Sqlite, Xvfb, and Debian's snmpd and snmp tools (the device stand-ins and snmptrap).
 set -e
 missing=
-for pkg in mono-complete libmono-sqlite4.0-cil xvfb xauth snmpd snmp; do
+for pkg in mono-complete libmono-sqlite4.0-cil fonts-wqy-microhei xvfb xauth snmpd snmp; do
     dpkg -s "$pkg" >/dev/null 2>&1 || missing="$missing $pkg"
 done
 if [ -n "$missing" ]; then

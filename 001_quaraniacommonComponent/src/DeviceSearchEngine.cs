@@ -97,7 +97,7 @@ namespace quarania.commonComponent
                 else if (pdu.VariableBindings.Count == 2)
                 {
                     // A short reply is matched on its object ID string alone. An unmatched ID
-                    // gives none, which is rejected below.
+                    // gives Unknown, which is rejected below.
                     if (pdu.GetVariable(0).ToString().Equals(".1.3.6.1.4.1.7501.1.2.100"))
                     {
                         hfctype = HFCTypes.STimer;
@@ -112,7 +112,7 @@ namespace quarania.commonComponent
                     }
                     else
                     {
-                        hfctype = HFCTypes.none;
+                        hfctype = HFCTypes.Unknown;
                     }             
                 }
                 else
@@ -123,14 +123,14 @@ namespace quarania.commonComponent
 
                 }
 
-                if (hfctype == HFCTypes.none)
+                if (hfctype == HFCTypes.Unknown)
                 {
                     throw new Exception("未知设备类型");
                 }
 
                 // Both communities start as "public". The read community is then replaced by the
                 // one the device replied with.
-                CDevice cdev = new CDevice("public", "public", pdu.Address.ToString(),NetTypes.Single);
+                CDevice cdev = new CDevice("public", "public", pdu.Address.ToString(),NetTypes.DeviceIP);
                 cdev.ROCommunity = pdu.Community;
 
                 switch (hfctype)

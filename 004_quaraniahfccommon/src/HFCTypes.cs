@@ -44,9 +44,12 @@ namespace quarania.hfc.common
 		HfcOptrvFofChongqin=32,
 		HfcWR1004SJLMLD1G4GD=33,
 		WR1082_ONU=34,
+		HfcEdfaWE_HD_SWITCH=35,
+		STimer=36,
+		PollingTag=37,
 		/// <summary>
 		/// The highest code in use; a new type takes the next number up.
 		/// </summary>
-		HfcEdfaWE_HD_SWITCH=35
+		WaterMarkTag=38
 	};
 }

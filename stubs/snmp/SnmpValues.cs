@@ -147,8 +147,21 @@ namespace adventnet.snmp.snmp2
 
     public class AdventNetUtil
     {
-        public static byte[] ToByteArray(sbyte[] data) { return data == null ? null : (byte[])(Array)data.Clone(); }
-        public static sbyte[] ToSByteArray(byte[] data) { return data == null ? null : (sbyte[])(Array)data.Clone(); }
+        public static byte[] ToByteArray(sbyte[] data)
+        {
+            if (data == null) return null;
+            byte[] b = new byte[data.Length];
+            Buffer.BlockCopy(data, 0, b, 0, data.Length);
+            return b;
+        }
+
+        public static sbyte[] ToSByteArray(byte[] data)
+        {
+            if (data == null) return null;
+            sbyte[] b = new sbyte[data.Length];
+            Buffer.BlockCopy(data, 0, b, 0, data.Length);
+            return b;
+        }
     }
 
     /// <summary>
