@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using log4net;
 using JRO;
 using quarania.hfc.BaseLog;
-using quarania.hfc.BaseLog.NlogType;
+using static quarania.hfc.BaseLog.NlogType;
 using lgDt;
 
 namespace logDataEngine
@@ -381,7 +381,7 @@ namespace logDataEngine
 
 		#region insert/edit Trap
 
-		public int trapLogInsertRow(dranorixTrapLogTableRow row)
+		public int trapLogInsertRow(nojuTrapLogTableRow row)
 		{
 			lock (datasetLocker)
 			{
@@ -427,19 +427,19 @@ namespace logDataEngine
 			return foundRows;
 		}
 
-		public Queue<dranorixTrapLogTableRow> getTrapRowsWithTime(DateTime beginTime, DateTime endTime)
+		public Queue<nojuTrapLogTableRow> getTrapRowsWithTime(DateTime beginTime, DateTime endTime)
 		{
-			Queue<dranorixTrapLogTableRow> rows = new Queue<dranorixTrapLogTableRow>();
+			Queue<nojuTrapLogTableRow> rows = new Queue<nojuTrapLogTableRow>();
 			lock (datasetLocker)
 			{
 				DataRow[] foundRows = getTrapRowsWithDayIteval(    beginTime,   endTime);
-				dranorixTrapLogTableRow row;
+				nojuTrapLogTableRow row;
 				foreach (DataRow foundRow in foundRows)
 				{
 					// Rebuilds entries from fixed column positions, so it depends on the same
 					// column order as the insert.
 					TrapLogTypes typeName = (TrapLogTypes)foundRow[1];
-					row = new dranorixTrapLogTableRow(NlogType.getAlarmLevel(typeName), typeName, (String)foundRow[3],
+					row = new nojuTrapLogTableRow(NlogType.getAlarmLevel(typeName), typeName, (String)foundRow[3],
 						                      (String)foundRow[4], (String)foundRow[5], (DateTime)foundRow[6],
 											  (String)foundRow[7], (String)foundRow[8]);
 					row.TrapLogID = (int)foundRow[0];
@@ -458,7 +458,7 @@ namespace logDataEngine
 
 		#region oper logs
 
-		public int operLogInsertRow(dranorixOperLogTableRow row)
+		public int operLogInsertRow(nojuOperLogTableRow row)
 		{
 			lock (datasetLocker)
 			{
@@ -491,16 +491,16 @@ namespace logDataEngine
 			return foundRows;
 		}
 
-		public Queue<dranorixOperLogTableRow> getOperRowsWithTime(DateTime beginTime, DateTime endTime)
+		public Queue<nojuOperLogTableRow> getOperRowsWithTime(DateTime beginTime, DateTime endTime)
 		{
-			Queue<dranorixOperLogTableRow> rows = new Queue<dranorixOperLogTableRow>();
+			Queue<nojuOperLogTableRow> rows = new Queue<nojuOperLogTableRow>();
 			lock (datasetLocker)
 			{
 				DataRow[] foundRows = getOperRowsWithDayIteval(beginTime, endTime);
-				dranorixOperLogTableRow row;
+				nojuOperLogTableRow row;
 				foreach (DataRow foundRow in foundRows)
 				{
-					row = new dranorixOperLogTableRow((int)foundRow[1], (OperLogTypes)foundRow[1],
+					row = new nojuOperLogTableRow((int)foundRow[1], (OperLogTypes)Enum.Parse(typeof(OperLogTypes), (String)foundRow[2]),
 						(String)foundRow[3], (DateTime)foundRow[4], (String)foundRow[5]);
 					row.OperLogID = (int)foundRow[0];
 					rows.Enqueue(row);
