@@ -11,6 +11,8 @@ namespace trapPrcss {
             new quarania.hfc.common.trapData();
 
             TrapPduServer trapServer = new TrapPduServer();
+            // the session's receive thread is a background thread: keep the receiver running
+            System.Threading.Thread.Sleep( System.Threading.Timeout.Infinite );
 
         }
     }

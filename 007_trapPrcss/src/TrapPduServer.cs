@@ -106,7 +106,11 @@ namespace trapPrcss
             }
             if ( ( SnmpAPI.TRP_REQ_MSG == pdu.Command ) || ( SnmpAPI.TRP2_REQ_MSG == pdu.Command ) )
             {
-                tpPrcss.ProcessTrapRequestPduHandler( pdu, requestID );
+                IxsaLia.CTrap trap = tpPrcss.ProcessTrapRequestPduHandler( pdu, requestID );
+                if ( trap.IsValid )
+                {
+                    Console.WriteLine( trap.TrapLogTime.ToString( "yyyy-MM-dd HH:mm:ss" ) + " " + trap.TrapLogType + " " + trap.TrapDevAddress + " " + trap.TrapLogContent );
+                }
             }
 
             return false;

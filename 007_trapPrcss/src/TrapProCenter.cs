@@ -177,7 +177,7 @@ namespace trapPrcss
                 default:
                     return new CTrap(false);
             }
-            return new CTrap(TrapLogTypes.NOTIFY_NOTE, pdu.Address.ToString(), strTrapDes, System.DateTime.Now);
+            return new CTrap(TrapLogTypes.GenericTrap, pdu.Address.ToString(), strTrapDes, System.DateTime.Now);
         }
 
         private CTrap ProcessHFCTraps(SnmpPDU pdu)
@@ -246,7 +246,7 @@ namespace trapPrcss
                 DProcess.GetPhyAddressString(AdventNetUtil.ToByteArray(telveq_addr.ToBytes()))
                 + " 逻辑ID：" +
                 pdu.GetVariable(1).ToString();
-            return new CTrap(TrapLogTypes.DEV_NOTIFY, pdu.Address.ToString(),
+            return new CTrap(TrapLogTypes.HfcColdStart, pdu.Address.ToString(),
                 message, System.DateTime.Now);
         }
 
@@ -417,7 +417,6 @@ namespace trapPrcss
                     message +=
                         " 参数值：" + value.ToString();
                 }
-                Console.WriteLine(message);
                 // The severity comes from the same alarm-kind byte shown in the message. miblabel
                 // is passed along so the record carries the parameter name.
                 return new CTrap(NlogType.GetTrapLogType(alarmvalue[4]),
@@ -515,7 +514,6 @@ namespace trapPrcss
                 string location = (pdu.GetVariableBinding(3).Variable).ToString();
                 message +=
                     " 槽位：" + location;
-                Console.WriteLine(message);
                 return new CTrap(NlogType.GetTrapLogType(alarmvalue[4]),
                     pdu.Address.ToString(), message, DateTime.Now, miblabel);
             }
@@ -535,7 +533,7 @@ namespace trapPrcss
                 DProcess.GetPhyAddressString(AdventNetUtil.ToByteArray(telveq_addr.ToBytes()))
                 + " 逻辑ID：" +
                 pdu.GetVariable(1).ToString();
-            return new CTrap(TrapLogTypes.DEV_RESTART, pdu.Address.ToString(),
+            return new CTrap(TrapLogTypes.HfcWarmStart, pdu.Address.ToString(),
                 message, System.DateTime.Now);
         }
 
@@ -573,27 +571,27 @@ namespace trapPrcss
             if (val.Length >= 24 && val.Length < 29)
             {
                 message = message + "   告警";
-                return new CTrap(TrapLogTypes.DEV_ALARM, pdu.Address.ToString(), message, System.DateTime.Now, slotno);
+                return new CTrap(TrapLogTypes.WosTrapDeviceEvent, pdu.Address.ToString(), message, System.DateTime.Now, slotno);
             }
             else if (val.Length >= 29)
             {
                 message = message + "   设备正常";
-                return new CTrap(TrapLogTypes.TRAP_USAGE_NUMBER, pdu.Address.ToString(), message, System.DateTime.Now, slotno);
+                return new CTrap(TrapLogTypes.WosTrapDeviceNormal, pdu.Address.ToString(), message, System.DateTime.Now, slotno);
             }
             else if (alarm_level == "alarm state is Normal")
             {
                 message = message + "   设备正常";
-                return new CTrap(TrapLogTypes.TRAP_USAGE_NUMBER, pdu.Address.ToString(), message, System.DateTime.Now, slotno);
+                return new CTrap(TrapLogTypes.WosTrapDeviceNormal, pdu.Address.ToString(), message, System.DateTime.Now, slotno);
             }
             else if (alarm_level == "alarm state is Hi")
             {
                 message = message + "   高告警";
-                return new CTrap(TrapLogTypes.TRAP_USAGE_OID, pdu.Address.ToString(), message, System.DateTime.Now, slotno);
+                return new CTrap(TrapLogTypes.WosTrapDeviceEvent, pdu.Address.ToString(), message, System.DateTime.Now, slotno);
             }
             else if (alarm_level == "alarm state is Lo")
             {
                 message = message + "   低告警";
-                return new CTrap(TrapLogTypes.TRAP_USAGE_INTERACE, pdu.Address.ToString(), message, System.DateTime.Now, slotno);
+                return new CTrap(TrapLogTypes.WosTrapDeviceEventLo, pdu.Address.ToString(), message, System.DateTime.Now, slotno);
             }
             else
             {
@@ -637,7 +635,7 @@ namespace trapPrcss
                 message += " 切换到通道：" +
                      ((int)pdu.GetVariable(2).ToValue() == 1 ? "A" : "B");
             }
-            return new CTrap(TrapLogTypes.DEV_ALARM, pdu.Address.ToString(),
+            return new CTrap(TrapLogTypes.HfcOptSwitch, pdu.Address.ToString(),
                 message, System.DateTime.Now);
         }
 
@@ -658,7 +656,7 @@ namespace trapPrcss
             message +=
                 " 软件版本：" +
                 ((float)((int)pdu.GetVariable(1).ToValue() / 100f)).ToString("F");
-            return new CTrap(TrapLogTypes.DEV_RESTART, pdu.Address.ToString(),
+            return new CTrap(TrapLogTypes.WosTrapRestart, pdu.Address.ToString(),
                 message, System.DateTime.Now);
         }
 
@@ -676,7 +674,7 @@ namespace trapPrcss
             int[] resp_oid = pdu.GetVariableBinding(0).ObjectID.ToIntArray();
             int slot = resp_oid[resp_oid.Length - 1];
             int type = resp_oid[resp_oid.Length - 2];
-            return new CTrap(TrapLogTypes.TRAP_USAGE_VENDOR, pdu.Address.ToString(),
+            return new CTrap(TrapLogTypes.WosTrapDeviceUp, pdu.Address.ToString(),
                 message, System.DateTime.Now);
         }
 
@@ -690,7 +688,7 @@ namespace trapPrcss
             int[] resp_oid = pdu.GetVariableBinding(0).ObjectID.ToIntArray();
             int slot = resp_oid[resp_oid.Length - 1];
             int type = resp_oid[resp_oid.Length - 2];
-            return new CTrap(TrapLogTypes.NOTIFY_IMPORTANT, pdu.Address.ToString(),
+            return new CTrap(TrapLogTypes.WosTrapDeviceDown, pdu.Address.ToString(),
                 message, System.DateTime.Now);
         }
 

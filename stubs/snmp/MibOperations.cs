@@ -75,7 +75,7 @@ namespace adventnet.snmp.mibs
             for (int n = arcs.Length; n > 0; n--)
             {
                 MibNode node;
-                if (byOid.TryGetValue(string.Join(".", arcs, 0, n), out node)) return node;
+                if (byOid.TryGetValue(string.Join(".", Array.ConvertAll(arcs, a => a.ToString()), 0, n), out node)) return node;
             }
             return null;
         }
