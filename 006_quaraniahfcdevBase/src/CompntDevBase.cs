@@ -66,7 +66,7 @@ namespace quarania.hfc.devBase
         /// <returns></returns>
         public DevGroupTabPage isNewTp()
         {
-            return DevGroupTabPage.ngTp;
+            return DevGroupTabPage.NewTypeDev;
         }
 
         #endregion
