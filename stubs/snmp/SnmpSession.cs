@@ -10,7 +10,7 @@ namespace adventnet.snmp.snmp2
 {
     public class SnmpAPI
     {
-        public const byte GET_REQ_MSG = 0xA0, GETNEXT_REQ_MSG = 0xA1, GET_RSP_MSG = 0xA2, SET_REQ_MSG = 0xA3,
+        public const byte GET_REQ_MSG = 0xA0, GET_RSP_MSG = 0xA2, SET_REQ_MSG = 0xA3,
             TRP_REQ_MSG = 0xA4, TRP2_REQ_MSG = 0xA7;
 
         public SnmpAPI() { }

@@ -12,7 +12,7 @@ namespace adventnet.snmp.snmp2
     {
         public const byte INTEGER = 0x02, STRING = 0x04, NULL = 0x05, OBJID = 0x06, IPADDRESS = 0x40,
             COUNTER = 0x41, GAUGE = 0x42, TIMETICKS = 0x43, OPAQUE = 0x44, COUNTER64 = 0x46,
-            NOSUCHOBJECT = 0x80, NOSUCHINSTANCE = 0x81, ENDOFMIBVIEW = 0x82;
+            NOSUCHINSTANCE = 0x81;
 
         public new abstract byte GetType();
         public abstract sbyte[] ToBytes();
