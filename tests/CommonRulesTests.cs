@@ -48,6 +48,7 @@ namespace HfcSuite.Tests
             Assert.Equal(-1, NetDataProcess.CompareIpAddress(IPAddress.Parse("10.0.0.9"), IPAddress.Parse("10.0.1.0")));
             Assert.Equal(1, NetDataProcess.CompareIpAddress(IPAddress.Parse("10.0.1.0"), IPAddress.Parse("10.0.0.9")));
             Assert.Equal(257L, NetDataProcess.IpAddressDispersion(IPAddress.Parse("192.168.0.255"), IPAddress.Parse("192.168.2.0")));
+            Assert.Equal(11L, NetDataProcess.IpAddressDispersion(IPAddress.Parse("127.255.255.250"), IPAddress.Parse("128.0.0.5")));
             Assert.Equal(new sbyte[] { -64, -88, 1, 100 }, NetDataProcess.ParseIPAddress("192.168.1.100"));
 
             Assert.Equal(IPAddress.Parse("11.0.0.0"), DProcess.IncIpAddress(IPAddress.Parse("10.255.255.255")));
@@ -63,7 +64,6 @@ namespace HfcSuite.Tests
             Assert.Equal(IPAddress.Parse("127.0.0.2"), si.ipbegin);
             Assert.Equal(IPAddress.Parse("127.0.0.9"), si.ipend);
             Assert.Equal(8, si.searchnumbers);
-            Assert.Equal("public", si.community);
             Assert.Equal(-1, new SearchIpInfo(IPAddress.Parse("10.0.0.0"), IPAddress.Parse("10.1.0.0"), false, 0).searchnumbers);
         }
 

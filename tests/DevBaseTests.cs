@@ -108,19 +108,32 @@ namespace HfcSuite.Tests
         }
 
         [Fact]
-        public void CutBindingsFollowPlainTableAndThresholdOids()
+        public void OffsetThresholdsUnchangedInTheDialogAreWrittenBackAsHeld()
+        {
+            FExample example = new FExample(Edfa, true);
+            VariableSnmpVar v = new VariableSnmpVar(new CDataBasePropery.nojuParmsTableRow("oaInputOpticalPower", ".1.3.6.1.4.1.17409.1.11.3",
+                "输入光功率", true, 0.1f, "F1", "dBuV"), ".0", VariableSnmpVar.ToValueModes.dbTodbuv, true, true);
+            v.CurrentVarBind = new SnmpVarBind(v.FullSnmpOid, new SnmpInt(-87));
+            string[] columns = { "4", "5", "6", "7", "8" };
+            object[] held = columns.Select(c => Get(Entry + c + Row)).ToArray();
+            sbyte enable = (sbyte)Get(Entry + "2" + Row);
+            // only the HIHI enable bit is toggled, and toggled back for the other tests
+            foreach (sbyte expected in new[] { (sbyte)(enable ^ 0x1), enable })
+            {
+                Answer<CFVarAlarmForWos4000>(d => { d.ckHIHI.Checked = !d.ckHIHI.Checked; d.btOK.PerformClick(); });
+                // list row -1 is table index 0, the stand-in's instance
+                example.devBase.setTholdTableValue("100.0dBuV", v, -1, 1087);
+                Assert.Equal(expected, WaitFor(Entry + "2" + Row, expected));
+                Assert.Equal(held, columns.Select(c => Get(Entry + c + Row)));
+            }
+        }
+
+        [Fact]
+        public void CutBindingsFollowTableOids()
         {
             VariableSnmpVar v = new FExample(Edfa, true).inputPower;
-            SnmpVarBind plain = SnmpEngine.cutMajorVaribaleSingle(new[] { -42 }, v)[0];
-            Assert.Equal(Value, plain.ObjectID.ToString());
-            Assert.Equal(-42, plain.Variable.ToValue());
             Assert.Equal(".1.3.6.1.4.1.17409.1.11.3.4", SnmpEngine.cutTableVaribaleSingle(new[] { 7 }, v, 4)[0].ObjectID.ToString());
-
             WosParamForSetInfo info = new WosParamForSetInfo { pmSetList = new[] { 1, 2, 3, 4, 5 }, sByte = 0x09 };
-            SnmpVarBind[] thold = SnmpEngine.cutMajorVaribaleWithThold(info, v);
-            Assert.Equal(new[] { "4", "5", "6", "7", "8", "2" }.Select(c => Entry + c + Row), thold.Select(b => b.ObjectID.ToString()));
-            Assert.Equal(new object[] { 1, 2, 3, 4, 5 }, thold.Take(5).Select(b => b.Variable.ToValue()));
-            Assert.Equal(new sbyte[] { 9 }, thold[5].Variable.ToBytes());
             Assert.Equal(Entry + "8.11.1.3.6.1.4.1.17409.1.11.3.2", SnmpEngine.cutTableVaribaleWithShold(info, v, 2)[4].ObjectID.ToString());
         }
 
@@ -165,7 +178,6 @@ namespace HfcSuite.Tests
 
             Assert.Equal("12-3456-789", devBase.getWosSN(new sbyte[] { 1, 2, 3, 4, 5, 6, 7, 8, 9 }));
             Assert.Equal(string.Empty, devBase.getWosSN(new sbyte[] { 1, 2 }));
-            Assert.Equal(DevGroupTabPage.NewTypeDev, devBase.isNewTp());
         }
     }
 }

@@ -102,6 +102,17 @@ namespace HfcSuite.Tests
             Assert.Contains("127.0.0.3", CDialogSearchDev.me.lbLog.Items[0].ToString());
         }
 
+        [Fact]
+        public void IpReadWhileSearchRepliesArriveGetsItsAnswer()
+        {
+            IntPtr shown = CDialogSearchDev.me.Handle;
+            DeviceSearchEngine.SearchDeviceThread(new SearchIpInfo(IPAddress.Parse("127.0.0.2"), IPAddress.Parse("127.0.0.3"), false, 1));
+            Assert.NotNull(Program.ipSetEngne.getNetInfor("127.0.0.3", "public", IPSetEngne.IPAdddressStrOid));
+            Thread.Sleep(500);
+            Application.DoEvents();
+            Assert.Equal(2, Listed().Length);
+        }
+
         private static SnmpPDU Reply(params SnmpVar[] values)
         {
             SnmpPDU pdu = new SnmpPDU { Address = IPAddress.Parse("10.0.0.7"), Community = "private" };

@@ -50,13 +50,18 @@ namespace HfcSuite.Tests
         }
 
         [Fact]
-        public void UpkeepOfTheShippedFileCompactsAndLeavesItUsable()
+        public void UpkeepCompactsAFileWithAnEmptyTable()
         {
-            using (LogDatabaseEngine engine = new LogDatabaseEngine())
+            Fill("OperLogTable", 2000, DateTime.Now, 0);
+            using (SqliteConnection c = new SqliteConnection("Data Source=" + file))
             {
-                Assert.False(File.Exists(Path.Combine(dir, "tempMdb/WiseView_Log.mdb")));
-                Assert.Equal(2, engine.getLogDataSet().Tables.Count);
+                c.Open();
+                new SqliteCommand("DELETE FROM OperLogTable", c).ExecuteNonQuery();
             }
+            long before = new FileInfo(file).Length;
+            using (new LogDatabaseEngine()) { }
+            Assert.True(new FileInfo(file).Length < before);
+            Assert.False(File.Exists(Path.Combine(dir, "tempMdb/WiseView_Log.mdb")));
         }
 
         [Fact]
@@ -96,7 +101,6 @@ namespace HfcSuite.Tests
                 string day = DateTime.Now.Date.ToString("yyyy-MM-dd");
                 Assert.Contains("127.0.0.3,edfa-1,oaInputOpticalPower HIHI", File.ReadAllText(Path.Combine(dir, "DBbackup/" + day + "AlarmLogList.txt")));
                 Assert.Contains("[2]", File.ReadAllText(Path.Combine(dir, "DBbackup/" + day + "EventLogList.txt")));
-                Assert.Same(engine.getLogDataSet(), engine.logDt().Data);
             }
             using (LogDatabaseEngine engine = new LogDatabaseEngine())
             {

@@ -40,7 +40,7 @@ namespace HfcSuite.Tests
         private const string Phys = ".1.3.6.1.4.1.17409.1.3.2.1.1.1.0 x 001122334466 ";
 
         [Fact]
-        public void ReceiverPrintsOneLineForEachKnownTrap()
+        public void ReceiverPrintsEachKnownTrapAndEachAlarmMessage()
         {
             Process receiver = Process.Start(new ProcessStartInfo("mono", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "trapPrcss.exe")) { UseShellExecute = false, RedirectStandardOutput = true });
             StringBuilder output = new StringBuilder();
@@ -64,13 +64,14 @@ namespace HfcSuite.Tests
                 receiver.WaitForExit();
             }
             string[] lines = output.ToString().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
-            Assert.Equal(5, lines.Length);
+            Assert.Equal(6, lines.Length);
             Assert.EndsWith(" GenericTrap 127.0.0.1 标准冷启动", lines[0]);
             Assert.Contains(" HfcColdStart 127.0.0.1 HFC设备冷启动，物理地址：001122334466 逻辑ID：FN-0001", lines[1]);
-            Assert.Contains(" HfcAlarmEventHiHi 127.0.0.1 ", lines[2]);
-            Assert.Contains("告警类型：HIHI 参数名称：输入光功率.0 参数值：-8.7dBm", lines[2]);
-            Assert.Contains(" WosTrapDeviceEvent 127.0.0.1 WOS3000光平台告警,第3号插槽的EDFA   高告警", lines[3]);
-            Assert.Contains("参数名称：heOpRxInputPower; 参数值：-3.5dBm; 告警类型：LO; 详情：slot 1", lines[4]);
+            Assert.StartsWith("HFC设备参数告警，", lines[2]);
+            Assert.EndsWith("告警类型：HIHI 参数名称：输入光功率.0 参数值：-8.7dBm", lines[2]);
+            Assert.Contains(" HfcAlarmEventHiHi 127.0.0.1 " + lines[2], lines[3]);
+            Assert.Contains(" WosTrapDeviceEvent 127.0.0.1 WOS3000光平台告警,第3号插槽的EDFA   高告警", lines[4]);
+            Assert.Contains("参数名称：heOpRxInputPower; 参数值：-3.5dBm; 告警类型：LO; 详情：slot 1", lines[5]);
         }
 
         private static byte[] AlarmBlock(byte kind, string oid, byte[] value)

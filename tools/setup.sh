@@ -13,4 +13,3 @@ if [ -n "$missing" ]; then
 fi
 # the packaged snmpd is not wanted as a service: the stand-ins own port 161 on their addresses
 if command -v systemctl >/dev/null 2>&1; then systemctl stop snmpd 2>/dev/null || true; fi
-pkill -x snmpd 2>/dev/null || true

@@ -131,7 +131,7 @@ namespace quarania.commonComponent
         {
             if (InvokeRequired)
             {
-                Invoke(new Action<CDevice>(appearOneDevice), cdev);
+                BeginInvoke(new Action<CDevice>(appearOneDevice), cdev);
                 return;
             }
             foreach (ListViewItem item in lvDevices.Items)
@@ -154,7 +154,7 @@ namespace quarania.commonComponent
         {
             if (InvokeRequired)
             {
-                Invoke(new Action<string>(appearOneLog), log);
+                BeginInvoke(new Action<string>(appearOneLog), log);
                 return;
             }
             lbLog.Items.Add(log);

@@ -642,9 +642,9 @@ namespace quarania.hfc.common
             byte[] byteIp2 = ip2.GetAddressBytes();
 
             long longIp1 = byteIp1[3] + byteIp1[2] * 256 +
-                byteIp1[1] * 256 * 256 + byteIp1[0] * 256 * 256 * 256;
+                byteIp1[1] * 256 * 256 + (long)byteIp1[0] * 256 * 256 * 256;
             long longIp2 = byteIp2[3] + byteIp2[2] * 256 +
-                byteIp2[1] * 256 * 256 + byteIp2[0] * 256 * 256 * 256;
+                byteIp2[1] * 256 * 256 + (long)byteIp2[0] * 256 * 256 * 256;
             return longIp2 - longIp1;
         }
 

@@ -9,14 +9,14 @@ namespace quarania.hfc.devBase
     public static class SnmpEngine
     {
         /// <summary>
-        /// 四个门限和回差按格式系数显示的文字；缺少一个时返回null
+        /// 四个门限和回差按各子变量的显示方式显示的文字；缺少一个时返回null
         /// </summary>
         public static string[] praseTholdValueFromTmpTagInfo(VariableSnmpVar[] subVars)
         {
             string[] values = new string[5];
             for (int i = 0; i < values.Length; i++)
             {
-                values[i] = subVars[i].ToFmtdIntWithoutUnit(subVars[i].CurrentVarBind);
+                values[i] = subVars[i].ToDispString(subVars[i].CurrentVarBind);
                 if (values[i] == string.Empty)
                 {
                     return null;

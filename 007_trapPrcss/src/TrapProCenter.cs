@@ -417,6 +417,7 @@ namespace trapPrcss
                     message +=
                         " 参数值：" + value.ToString();
                 }
+                Console.WriteLine(message);
                 // The severity comes from the same alarm-kind byte shown in the message. miblabel
                 // is passed along so the record carries the parameter name.
                 return new CTrap(NlogType.GetTrapLogType(alarmvalue[4]),
@@ -514,6 +515,7 @@ namespace trapPrcss
                 string location = (pdu.GetVariableBinding(3).Variable).ToString();
                 message +=
                     " 槽位：" + location;
+                Console.WriteLine(message);
                 return new CTrap(NlogType.GetTrapLogType(alarmvalue[4]),
                     pdu.Address.ToString(), message, DateTime.Now, miblabel);
             }

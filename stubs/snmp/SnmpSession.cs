@@ -43,7 +43,6 @@ namespace adventnet.snmp.snmp2
 
     public class SnmpPDU
     {
-        private static readonly SnmpOID sysUpTime = new SnmpOID(".1.3.6.1.2.1.1.3.0");
         private static readonly SnmpOID snmpTrapOID = new SnmpOID(".1.3.6.1.6.3.1.1.4.1.0");
         private static readonly string snmpTraps = ".1.3.6.1.6.3.1.1.5.";
         private readonly List<SnmpVarBind> bindings = new List<SnmpVarBind>();
@@ -61,7 +60,6 @@ namespace adventnet.snmp.snmp2
         public SnmpOID Enterprise { get; set; }
         public int TrapType { get; set; }
         public int SpecificType { get; set; }
-        public long UpTime { get; set; }
         public List<SnmpVarBind> VariableBindings { get { return bindings; } }
 
         public void AddVariableBinding(SnmpVarBind vb) { bindings.Add(vb); }
@@ -71,26 +69,9 @@ namespace adventnet.snmp.snmp2
 
         internal byte[] Encode(string community)
         {
-            List<SnmpVarBind> vbs = new List<SnmpVarBind>(bindings);
-            byte[] head;
-            if (Command == SnmpAPI.TRP_REQ_MSG)
-            {
-                head = Ber.Concat(Ber.Variable(Enterprise), Ber.Element(SnmpVar.IPADDRESS, new byte[4]),
-                    Ber.Variable(new SnmpInt(TrapType)), Ber.Variable(new SnmpInt(SpecificType)),
-                    Ber.Variable(new SnmpUnsigned(SnmpVar.TIMETICKS, (ulong)UpTime)));
-            }
-            else
-            {
-                if (Command == SnmpAPI.TRP2_REQ_MSG)
-                {
-                    SnmpOID trapOid = TrapType == 6 ? new SnmpOID(Enterprise + ".0." + SpecificType) : new SnmpOID(snmpTraps + (TrapType + 1));
-                    vbs.Insert(0, new SnmpVarBind(snmpTrapOID, trapOid));
-                    vbs.Insert(0, new SnmpVarBind(sysUpTime, new SnmpUnsigned(SnmpVar.TIMETICKS, (ulong)UpTime)));
-                }
-                head = Ber.Concat(Ber.Variable(new SnmpInt(Reqid)), Ber.Variable(new SnmpInt(0)), Ber.Variable(new SnmpInt(0)));
-            }
+            byte[] head = Ber.Concat(Ber.Variable(new SnmpInt(Reqid)), Ber.Variable(new SnmpInt(0)), Ber.Variable(new SnmpInt(0)));
             List<byte> list = new List<byte>();
-            foreach (SnmpVarBind vb in vbs)
+            foreach (SnmpVarBind vb in bindings)
             {
                 list.AddRange(Ber.Element(0x30, Ber.Concat(Ber.Variable(vb.ObjectID), Ber.Variable(vb.Variable))));
             }
@@ -120,7 +101,7 @@ namespace adventnet.snmp.snmp2
                 p.DecodeVariable();
                 pdu.TrapType = (int)p.DecodeVariable().ToValue();
                 pdu.SpecificType = (int)p.DecodeVariable().ToValue();
-                pdu.UpTime = (long)p.DecodeVariable().ToValue();
+                p.DecodeVariable();
             }
             else
             {
@@ -141,7 +122,6 @@ namespace adventnet.snmp.snmp2
             }
             if (pdu.Command == SnmpAPI.TRP2_REQ_MSG && pdu.bindings.Count >= 2 && pdu.bindings[1].ObjectID.Equals(snmpTrapOID))
             {
-                pdu.UpTime = Convert.ToInt64(pdu.bindings[0].Variable.ToValue());
                 int[] trap = ((SnmpOID)pdu.bindings[1].Variable).ToIntArray();
                 string text = pdu.bindings[1].Variable.ToString();
                 if (text.StartsWith(snmpTraps))
@@ -248,9 +228,10 @@ namespace adventnet.snmp.snmp2
                     {
                         Send(pdu);
                         DateTime until = DateTime.Now.AddMilliseconds(Timeout);
-                        while (replies[id] == null && DateTime.Now < until)
+                        TimeSpan left;
+                        while (replies[id] == null && (left = until - DateTime.Now) > TimeSpan.Zero)
                         {
-                            Monitor.Wait(replies, until - DateTime.Now);
+                            Monitor.Wait(replies, left);
                         }
                         if (replies[id] != null) return replies[id];
                     }

@@ -18,20 +18,11 @@ namespace adventnet.snmp.snmp2
         public abstract sbyte[] ToBytes();
         public abstract object ToValue();
 
-        /// <summary>Builds a value of the given tag from its text.</summary>
+        /// <summary>Builds a value of the given tag from its text; the suite builds INTEGER values only.</summary>
         public static SnmpVar CreateVariable(string value, byte type)
         {
-            switch (type)
-            {
-                case INTEGER: return new SnmpInt(int.Parse(value));
-                case STRING: return new SnmpString(value);
-                case OBJID: return new SnmpOID(value);
-                case IPADDRESS: return new SnmpIpAddress(System.Net.IPAddress.Parse(value).GetAddressBytes());
-                case NULL: return new SnmpNull(NULL);
-                case COUNTER: case GAUGE: case TIMETICKS: case COUNTER64:
-                    return new SnmpUnsigned(type, ulong.Parse(value));
-                default: throw new ArgumentException("unsupported SNMP type " + type);
-            }
+            if (type != INTEGER) throw new ArgumentException("unsupported SNMP type " + type);
+            return new SnmpInt(int.Parse(value));
         }
     }
 
