@@ -202,7 +202,7 @@ namespace adventnet.snmp.snmp2
         public int Send(SnmpPDU pdu)
         {
             if (socket == null) throw new InvalidOperationException("session is not open");
-            if (pdu.Reqid == 0 && pdu.Command != SnmpAPI.TRP_REQ_MSG)
+            if (pdu.Reqid == 0)
             {
                 pdu.Reqid = Interlocked.Increment(ref lastReqid);
             }
