@@ -17,6 +17,7 @@ namespace HfcSuite.Tests
         [InlineData(".1.3.6.1.4.1.17409.1.11", ".1.3.6.1.4.1.17409.1.11", "WE1550", "EDFA-22", HFCTypes.HfcEdfa)]
         [InlineData("", ".1.3.6.1.4.1.17409.1.10", "WR8602JDS", "WL00OR220000", HFCTypes.HfcEnhanceMinWorkStation)]
         [InlineData("", ".1.3.6.1.4.1.17409.1.10", "unknown", "ScanID                         ", HFCTypes.HfcMinWorkstation)]
+        [InlineData("", ".1.3.6.1.4.1.17409.1.10", "HC-860", "ScanID                         ", HFCTypes.HfcPR0WorkStation)]
         [InlineData("", ".1.3.6.1.4.1.17409.1.10", "WR8602JL", "JL-86-2", HFCTypes.HfcMinWorkstation)]
         [InlineData("", ".1.3.6.1.4.1.17409.1.10", "x", "SJL-1G-4", HFCTypes.HfcWR1004SJL)]
         [InlineData("", ".1.3.6.1.4.1.17409.1.10", "x", "other", HFCTypes.HfcWorkstation)]
@@ -29,6 +30,20 @@ namespace HfcSuite.Tests
         public void DeviceTypeFollowsOidLidModelAndId(string oid, string lid, string model, string deviceid, HFCTypes expected)
         {
             Assert.Equal(expected, OidToHFCType.GetHFCTypeByOid(oid, lid, model, "name", deviceid));
+        }
+
+        [Fact]
+        public void DeviceParamsKeepEachTableAndValue()
+        {
+            SnmpTableInfo dcPower = new SnmpTableInfo(), ports = new SnmpTableInfo();
+            miniStationParam station = new miniStationParam(null, dcPower, ports, null);
+            Assert.Same(dcPower, station.TableViewDCPowerPDUTable1);
+            Assert.Same(ports, station.TableViewPortTable1);
+
+            SignalGParam generator = new SignalGParam(null, "10", "1");
+            Assert.Equal("10", generator.DecreaseValue);
+            Assert.Equal("1", generator.Modulator);
+            Assert.Equal(HFCTypes.SignalGenarator, generator.Type);
         }
 
         [Fact]

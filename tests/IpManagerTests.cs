@@ -95,11 +95,26 @@ namespace HfcSuite.Tests
         }
 
         [Fact]
-        public void RestartWritesTheRestartObject()
+        public void RestartWritesTheRestartObjectOrReportsItsFailure()
         {
             Program.resetNmsCell("127.0.0.3");
             Assert.Equal(1, Get("127.0.0.3", ".1.3.6.1.4.1.17409.1.3.3.1.2.0"));
             Assert.Contains("127.0.0.3", CDialogSearchDev.me.lbLog.Items[0].ToString());
+
+            bool warned = false;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box == null) return;
+                timer.Stop();
+                warned = true;
+                box.Close();
+            };
+            timer.Start();
+            Program.resetNmsCell("127.0.0.9");
+            Assert.True(warned);
+            Assert.Single(CDialogSearchDev.me.lbLog.Items);
         }
 
         [Fact]

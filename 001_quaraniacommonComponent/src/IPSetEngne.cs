@@ -52,7 +52,8 @@ namespace quarania.commonComponent
         /// <param name="sSubnet">Nms子网掩码地址</param>
         /// <param name="destDeviceIP">目标设备的ＩＰ地址</param>
         /// <param name="RWCommunity">读写的信息</param>
-        public void setNMSNetInfo(IPAddress sIP, IPAddress sGw, IPAddress sSubnet, string destDeviceIP, string RWCommunity)
+        /// <returns>false when the SET fails or gets no reply</returns>
+        public bool setNMSNetInfo(IPAddress sIP, IPAddress sGw, IPAddress sSubnet, string destDeviceIP, string RWCommunity)
         {
        
             try
@@ -86,17 +87,16 @@ namespace quarania.commonComponent
                 spSetPdu.AddVariableBinding(vbForGateway);
                 spSetPdu.AddVariableBinding(vbForSubnet);
 
-                // The SET result is never checked, and exceptions are swallowed, so the caller
-                // cannot tell whether it failed.
-                this.pduSevr.SyncSendSnmpPdu(spSetPdu);
+                return this.pduSevr.SyncSendSnmpPdu(spSetPdu) != null;
             }
             catch (Exception)
             {
+                return false;
             }
 
         }//设置NMS信息
 
-        public void resetNmsCell(string destDeviceIP, string RWCommunity)
+        public bool resetNmsCell(string destDeviceIP, string RWCommunity)
         {
        
             SnmpVarBind resetCell;
@@ -112,10 +112,11 @@ namespace quarania.commonComponent
                 spSetPdu.WriteCommunity = RWCommunity;
                 spSetPdu.AddVariableBinding(resetCell);
 
-                this.pduSevr.SyncSendSnmpPdu(spSetPdu);
+                return this.pduSevr.SyncSendSnmpPdu(spSetPdu) != null;
             }
             catch (Exception)
             {
+                return false;
             }
 
         }

@@ -81,8 +81,11 @@ namespace quarania.commonComponent
         /// <param name="destDeviceIP"></param>
         public static void resetNmsCell(string destDeviceIP)
         {
-            ipSetEngne.resetNmsCell(destDeviceIP, "public");
-            if (isEnglishiVersion)
+            if (!ipSetEngne.resetNmsCell(destDeviceIP, "public"))
+            {
+                MessageBox.Show(isEnglishiVersion ? "Failed to restart the device！" : "重启设备失败！", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            else if (isEnglishiVersion)
             {
                 logAppender.appearOneLog("Restart device       Time： " + System.DateTime.Now.ToString() + "    Destination：" + destDeviceIP);
             }
@@ -151,8 +154,11 @@ namespace quarania.commonComponent
             {
                 string tmpstr = ",";
 
-                ipSetEngne.setNMSNetInfo(nPamIP.IP, nPamIP.GW, nPamIP.SBT, destDeviceIP, "public");
-                if (isEnglishiVersion)
+                if (!ipSetEngne.setNMSNetInfo(nPamIP.IP, nPamIP.GW, nPamIP.SBT, destDeviceIP, "public"))
+                {
+                    MessageBox.Show(isEnglishiVersion ? "Failed to set IP parameters！" : "设置IP信息失败！", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+                else if (isEnglishiVersion)
                 {
                     logAppender.appearOneLog("Set IP parameters      Time： " + System.DateTime.Now.ToString() + "    Destination：" + destDeviceIP +
                    "   Content：" + orgIP + tmpstr + orgGW + tmpstr + orgSBT + "---->" + nPamIP.IP + tmpstr + nPamIP.GW + tmpstr + nPamIP.SBT);
@@ -169,8 +175,11 @@ namespace quarania.commonComponent
             // reboots.
             if (nPamIP.isResetDevice)
             {
-                ipSetEngne.resetNmsCell(destDeviceIP, "public");
-                if (isEnglishiVersion)
+                if (!ipSetEngne.resetNmsCell(destDeviceIP, "public"))
+                {
+                    MessageBox.Show(isEnglishiVersion ? "Failed to restart the device！" : "重启设备失败！", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+                else if (isEnglishiVersion)
                 {
                     logAppender.appearOneLog("Restart device       Time： " + System.DateTime.Now.ToString() + "    Destination：" + destDeviceIP);
                 }
@@ -195,6 +204,7 @@ namespace quarania.commonComponent
             {
                 nPamIP.IP = IPAddress.Parse(ipSetEngne.getNetInfor(destDeviceIP, RWString, ".1.3.6.1.4.1.17409.1.3.1.3.0"));
                 nPamIP.GW = IPAddress.Parse(ipSetEngne.getNetInfor(destDeviceIP, RWString, ".1.3.6.1.4.1.17409.1.3.1.19.0"));
+                nPamIP.SBT = IPAddress.Parse(ipSetEngne.getNetInfor(destDeviceIP, RWString, IPSetEngne.SubnetStrOid));
             }
             catch (Exception)
             {
@@ -212,7 +222,6 @@ namespace quarania.commonComponent
 
             string orgIP = nPamIP.IP.ToString();
             string orgGW = nPamIP.GW.ToString();
-            // SBT is never read here, so it is still null at this point.
             string orgSBT = nPamIP.SBT.ToString();
 
             FNewNetParam fNewNet = new FNewNetParam(nPamIP, isEnglishiVersion);

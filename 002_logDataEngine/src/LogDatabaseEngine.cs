@@ -278,27 +278,27 @@ namespace logDataEngine
 		/// <summary>
 		/// Store the changes of TrapLogTable in memory to the database.
 		/// </summary>
-		public void persisTrapLog()
+		public bool persisTrapLog()
 		{
 			//each process need to create a new commandbuilder, otherwise generated commands are not perfect.
 			OleDbCommandBuilder builder = new OleDbCommandBuilder(trapAdapter);
 
 			try
 			{
-				// Errors are only logged, so callers cannot tell whether the write reached the
-				// database.
 				trapAdapter.Update(logDataModel, "TrapLogTable");
+				return true;
 			}//end try
 			catch (Exception se)
 			{
 				LogManager.GetLogger("prgLog").Info(se + se.Message);
+				return false;
 			}//end catch sql exception
 		}//end persisTrapLog
 
 		/// <summary>
 		/// Store the changes of OperLogTable in memory to the database.
 		/// </summary>
-		public void persisOperLog()
+		public bool persisOperLog()
 		{
 			//each process need to create a new commandbuilder, otherwise generated commands are not perfect.
 			OleDbCommandBuilder builder = new OleDbCommandBuilder(operAdapter);
@@ -306,10 +306,12 @@ namespace logDataEngine
 			try
 			{
 				operAdapter.Update(logDataModel, "OperLogTable");
+				return true;
 			}//end try
 			catch (Exception se)
 			{
 				LogManager.GetLogger("prgLog").Info(se + se.Message);
+				return false;
 			}//end catch sql exception
 		}
 
@@ -398,9 +400,9 @@ namespace logDataEngine
 				Row[i++] = row.TrapTreatMent;
 				Row[i++] = row.isTreated;
 				logDataModel.Tables[1].Rows.Add(Row);
-				persisTrapLog();
-				// Returns the ID assigned in memory from the auto-increment seed.
-				return (int)Row[0];
+				// Returns the ID assigned in memory from the auto-increment seed, or 0 when the
+				// row could not be stored.
+				return persisTrapLog() ? (int)Row[0] : 0;
 			}
 		}//end trapLogInsertRow
 
@@ -412,8 +414,7 @@ namespace logDataEngine
 				DataRow row = logDataModel.Tables[1].Rows.Find(TrapLogID);
 				row["TrapTreatMent"] = treatment;
 				row["IsTreatMent"] = "是";
-				persisTrapLog();
-				return row;
+				return persisTrapLog() ? row : null;
 			}
 		}
 		private DataRow[] getTrapRowsWithDayIteval(DateTime beginTime, DateTime endTime)
@@ -472,8 +473,7 @@ namespace logDataEngine
 				Row[i++] = row.OperLogTime;
 				Row[i++] = row.OperLogUser;
 				logDataModel.Tables[0].Rows.Add(Row);
-				persisOperLog();
-				return (int)Row[0];
+				return persisOperLog() ? (int)Row[0] : 0;
 			}
 		}//end operLogInsertRow
 
@@ -616,6 +616,7 @@ namespace logDataEngine
 			FileStream fs = null;
 			StreamWriter sw = null;
 			string strSeprateBar = ",";
+			bool failed = false;
 			if (!Directory.Exists(filepath))
 			{
 				Directory.CreateDirectory(filepath);
@@ -652,6 +653,7 @@ namespace logDataEngine
 			catch (Exception se)
 			{
 				Console.Write(se.Source);
+				failed = true;
 			}
 
 			finally
@@ -664,6 +666,7 @@ namespace logDataEngine
 				if (fs != null)
 					fs.Close();
 			}
+			if (failed) File.Delete(filepath);
 		}
 
 		private void MoveOperLogTableToTextFile(String filepath, DataRow[] foundRows, DateTime beginTime, DateTime endTime)
@@ -671,6 +674,7 @@ namespace logDataEngine
 			FileStream fs = null;
 			StreamWriter sw = null;
 			string strSeprateBar = ",";
+			bool failed = false;
 			if (!Directory.Exists(filepath))
 			{
 				Directory.CreateDirectory(filepath);
@@ -702,6 +706,7 @@ namespace logDataEngine
 			catch (Exception se)
 			{
 				Console.Write(se.Source);
+				failed = true;
 			}
 
 			finally
@@ -714,6 +719,7 @@ namespace logDataEngine
 				if (fs != null)
 					fs.Close();
 			}
+			if (failed) File.Delete(filepath);
 		}
 		#endregion
 

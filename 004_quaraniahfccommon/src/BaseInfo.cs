@@ -205,13 +205,12 @@ namespace quarania.hfc.common
 
 
         /// <summary>
-        /// table2 is assigned to both the DC power table and the port table, and table1 is never
-        /// used. Reading the two properties returns the same object.
+        /// table1 is the DC power table and table2 the port table.
         /// </summary>
         public miniStationParam(VariableSnmpVar[] infos, SnmpTableInfo table1, SnmpTableInfo table2, SnmpTableInfo table3)
         {
             simpleParamInfos = infos;
-            TableViewDCPowerPDUTable = table2;
+            TableViewDCPowerPDUTable = table1;
             TableViewPortTable = table2;
             TableViewTrapAddrsTable = table3;
             Type = HFCTypes.HfcMinWorkstation;
@@ -341,13 +340,12 @@ namespace quarania.hfc.common
     [Serializable]
     public class SignalGParam : CDeviceParam
     {
-        /// <summary>
-        /// This overload keeps only infos. decreaseValue and modulator are ignored and Type is left
-        /// unset.
-        /// </summary>
         public SignalGParam(VariableSnmpVar[] infos, string decreaseValue, string modulator)
         {
             simpleParamInfos = infos;
+            this.decreaseValue = decreaseValue;
+            this.modulator = modulator;
+            Type = HFCTypes.SignalGenarator;
         }
         public SignalGParam(string decreaseValue, string modulator)
         {

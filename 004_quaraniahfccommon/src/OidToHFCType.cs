@@ -212,7 +212,7 @@ namespace quarania.hfc.common
                     {
                         return HFCTypes.HfcEnhanceMinWorkStation;
                     }
-                    else if (devicetype == "WR8604HA" || devicetype == "WR8604G-S" || devicetype == "WR8602G-S" || devicetype == "WR8604HC" || deviceid == "HC-860")
+                    else if (devicetype == "WR8604HA" || devicetype == "WR8604G-S" || devicetype == "WR8602G-S" || devicetype == "WR8604HC" || devicetype == "HC-860")
                     {
                         return HFCTypes.HfcPR0WorkStation;
                     }

@@ -128,7 +128,7 @@ namespace quarania.hfc.common
 			nojuBox = new nojuParmsTableRow("heOpRxOutputRFPadLevel",heOpRxOutputRFPadLevel,new paramInfor(true,0.1f,"F1","dB"));
 			paramNamesHash.Add("heOpRxOutputRFPadLevel",nojuBox);
 
-			nojuBox = new nojuParmsTableRow("heOpTxInputRFPowerDbuv",heOpTxInputRFPowerDbuv,new paramInfor(true,0.1f,"F1","dB"));
+			nojuBox = new nojuParmsTableRow("heOpTxInputRFPowerDbuv",heOpTxInputRFPowerDbuv,new paramInfor(true,0.1f,"F1","dBuV"));
 			paramNamesHash.Add("heOpTxInputRFPowerDbuv",nojuBox);
 
 			// "F0" drops the decimals: a raw 35 scaled by 0.1 gives 3.5, shown rounded to a whole

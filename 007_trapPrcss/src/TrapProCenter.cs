@@ -852,9 +852,9 @@ namespace trapPrcss
         {
             // The first entry for a label wins; later rows with the same ParamMibLabel are
             // ignored.
-            if (!ParamsHash.Contains(param.ParamMibLabel))
+            lock (ParamsHash)
             {
-                lock (ParamsHash)
+                if (!ParamsHash.Contains(param.ParamMibLabel))
                 {
                     ParamsHash.Add(param.ParamMibLabel, param);
                 }
