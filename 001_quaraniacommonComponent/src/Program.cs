@@ -175,18 +175,7 @@ namespace quarania.commonComponent
             // reboots.
             if (nPamIP.isResetDevice)
             {
-                if (!ipSetEngne.resetNmsCell(destDeviceIP, "public"))
-                {
-                    MessageBox.Show(isEnglishiVersion ? "Failed to restart the device！" : "重启设备失败！", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                }
-                else if (isEnglishiVersion)
-                {
-                    logAppender.appearOneLog("Restart device       Time： " + System.DateTime.Now.ToString() + "    Destination：" + destDeviceIP);
-                }
-                else
-                {
-                    logAppender.appearOneLog("重启应答器记录      时间： " + System.DateTime.Now.ToString() + "    目标：" + destDeviceIP);
-                }      
+                resetNmsCell(destDeviceIP);
             }
 
         }//set Ip
