@@ -7,7 +7,7 @@ using Xunit;
 
 namespace HfcSuite.Tests
 {
-    /// <summary>The rules of 003 and 004 that the search, the IP set and the trap jobs rest on.</summary>
+    /// <summary>The rules of quarania.hfc.BaseLog and quarania.hfc.common that the search, the IP set and the trap jobs rest on.</summary>
     public class CommonRulesTests
     {
         [Theory]

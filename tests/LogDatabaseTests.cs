@@ -18,7 +18,7 @@ namespace HfcSuite.Tests
         {
             Directory.CreateDirectory(Path.Combine(dir, "tempMdb"));
             file = Path.Combine(dir, "WiseView_Log.mdb");
-            File.Copy(Path.Combine(Devices.Root, "002_logDataEngine/WiseView_Log.mdb"), file);
+            File.Copy(Path.Combine(Devices.Root, "logDataEngine/WiseView_Log.mdb"), file);
             LogDatabaseEngine.wlogDatabaseFile = file;
             LogDatabaseEngine.wtmpDatabaseFile = dir + @"\tempMdb\WiseView_Log.mdb";
             LogDatabaseEngine.wbackupDatabaseFile = dir + @"\DBbackup\";

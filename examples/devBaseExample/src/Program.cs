@@ -1,4 +1,4 @@
-// Example caller of the device view base (006): a CompntDevBase on a form for one device
+// Example caller of the device view base (quarania.hfc.devBase): a CompntDevBase on a form for one device
 // stand-in, showing the optical amplifier's input optical power (oaInputOpticalPower.0) and
 // offering its set-value and set-threshold actions.
 // usage: devBaseExample.exe [device address, default 127.0.0.3] [viewer: not admin, nothing is sent]
