@@ -16,11 +16,11 @@ namespace HfcSuite.Tests
     {
         public IpManagerTests()
         {
-            if (Program.ipSetEngne == null)
+            if (Program.ipSetEngine == null)
             {
-                Program.ipSetEngne = new IPSetEngne();
-                Program.ipSetEngne.pduSevr = new PDUServer();
-                DeviceSearchEngine.searcher = Program.ipSetEngne.pduSevr;
+                Program.ipSetEngine = new IPSetEngine();
+                Program.ipSetEngine.pduSevr = new PDUServer();
+                DeviceSearchEngine.searcher = Program.ipSetEngine.pduSevr;
             }
             Program.logAppender = new CDialogSearchDev(false);
         }
@@ -44,7 +44,7 @@ namespace HfcSuite.Tests
             pdu.Command = SnmpAPI.GET_REQ_MSG;
             pdu.Community = "public";
             pdu.AddNull(new SnmpOID(oid));
-            return Program.ipSetEngne.pduSevr.SyncSendSnmpPdu(pdu).GetVariable(0).ToValue();
+            return Program.ipSetEngine.pduSevr.SyncSendSnmpPdu(pdu).GetVariable(0).ToValue();
         }
 
         [Fact]
@@ -85,9 +85,9 @@ namespace HfcSuite.Tests
             Program.setIP("127.0.0.2");
 
             Assert.Equal("192.168.1.100,192.168.1.1,255.255.255.0", shown);
-            Assert.Equal("10.1.2.3", Program.ipSetEngne.getNetInfor("127.0.0.2", "public", IPSetEngne.IPAdddressStrOid));
-            Assert.Equal("10.1.2.1", Program.ipSetEngne.getNetInfor("127.0.0.2", "public", IPSetEngne.GetwayStrOid));
-            Assert.Equal("255.255.0.0", Program.ipSetEngne.getNetInfor("127.0.0.2", "public", IPSetEngne.SubnetStrOid));
+            Assert.Equal("10.1.2.3", Program.ipSetEngine.getNetInfor("127.0.0.2", "public", IPSetEngine.IPAddressStrOid));
+            Assert.Equal("10.1.2.1", Program.ipSetEngine.getNetInfor("127.0.0.2", "public", IPSetEngine.GatewayStrOid));
+            Assert.Equal("255.255.0.0", Program.ipSetEngine.getNetInfor("127.0.0.2", "public", IPSetEngine.SubnetStrOid));
             Assert.Equal(1, Get("127.0.0.2", ".1.3.6.1.4.1.17409.1.3.3.1.2.0"));
             string[] log = CDialogSearchDev.me.lbLog.Items.Cast<string>().ToArray();
             Assert.Contains("192.168.1.100,192.168.1.1,255.255.255.0---->10.1.2.3,10.1.2.1,255.255.0.0", log[0]);
@@ -122,7 +122,7 @@ namespace HfcSuite.Tests
         {
             IntPtr shown = CDialogSearchDev.me.Handle;
             DeviceSearchEngine.SearchDeviceThread(new SearchIpInfo(IPAddress.Parse("127.0.0.2"), IPAddress.Parse("127.0.0.3"), false, 1));
-            Assert.NotNull(Program.ipSetEngne.getNetInfor("127.0.0.3", "public", IPSetEngne.IPAdddressStrOid));
+            Assert.NotNull(Program.ipSetEngine.getNetInfor("127.0.0.3", "public", IPSetEngine.IPAddressStrOid));
             Thread.Sleep(500);
             Application.DoEvents();
             Assert.Equal(2, Listed().Length);
@@ -138,24 +138,24 @@ namespace HfcSuite.Tests
         [Fact]
         public void SearchRepliesAreParsedByLayout()
         {
-            CDevice shortReply = DeviceSearchEngine.parseSearchResonse(Reply(new SnmpOID(".1.3.6.1.4.1.7501.1.2.100"), new SnmpString("t")));
+            CDevice shortReply = DeviceSearchEngine.parseSearchResponse(Reply(new SnmpOID(".1.3.6.1.4.1.7501.1.2.100"), new SnmpString("t")));
             Assert.Equal(HFCTypes.STimer, shortReply.HFCType1);
             Assert.Equal(string.Empty, shortReply.ID);
             Assert.Equal("private", shortReply.ROCommunity);
             Assert.Equal("10.0.0.7", shortReply.mNetAddress);
 
-            CDevice four = DeviceSearchEngine.parseSearchResonse(Reply(new SnmpOID(".1.3.6.1.4.1.17409.1.11"), new SnmpString("id"), new SnmpString("md"), new SnmpString("sn")));
+            CDevice four = DeviceSearchEngine.parseSearchResponse(Reply(new SnmpOID(".1.3.6.1.4.1.17409.1.11"), new SnmpString("id"), new SnmpString("md"), new SnmpString("sn")));
             Assert.Equal(HFCTypes.HfcEdfa, four.HFCType1);
             Assert.Equal("sn", four.SN);
 
-            CDevice full = DeviceSearchEngine.parseSearchResonse(Reply(new SnmpOID(".1.3.6.1.4.1.17409.1.10"), new SnmpString("id"),
+            CDevice full = DeviceSearchEngine.parseSearchResponse(Reply(new SnmpOID(".1.3.6.1.4.1.17409.1.10"), new SnmpString("id"),
                 new SnmpString("WR8602JDS"), new SnmpString("sn"), new SnmpOID(".1.3.6.1.4.1.17409.1.10"), new SnmpString("n"), new SnmpString("ScanID                         ")));
             Assert.Equal(HFCTypes.HfcEnhanceMinWorkStation, full.HFCType1);
             Assert.Equal("WR8602JDS", full.MD);
 
-            Exception unknown = Assert.Throws<Exception>(() => DeviceSearchEngine.parseSearchResonse(Reply(new SnmpOID(".1.3.6.1.4.1.1"), new SnmpString("x"))));
+            Exception unknown = Assert.Throws<Exception>(() => DeviceSearchEngine.parseSearchResponse(Reply(new SnmpOID(".1.3.6.1.4.1.1"), new SnmpString("x"))));
             Assert.Equal("解析设备类型失败", unknown.Message);
-            Assert.Throws<Exception>(() => DeviceSearchEngine.parseSearchResonse(Reply(new SnmpOID(".1.3.6.1.4.1.17409.1.10"), new SnmpString("id"), new SnmpString("md"))));
+            Assert.Throws<Exception>(() => DeviceSearchEngine.parseSearchResponse(Reply(new SnmpOID(".1.3.6.1.4.1.17409.1.10"), new SnmpString("id"), new SnmpString("md"))));
         }
     }
 }

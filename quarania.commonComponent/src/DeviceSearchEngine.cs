@@ -24,7 +24,7 @@ namespace quarania.commonComponent
         /// </summary>
         /// <param name="ipaddr"></param>
         /// <param name="commu"></param>
-        private static void SearchAgentByIpAddressAnyc(IPAddress ipaddr, string commu,int destiType)
+        private static void SearchAgentByIpAddressAsync(IPAddress ipaddr, string commu,int destiType)
         {
             adventnet.snmp.snmp2.SnmpPDU pdu;
             // Type 0 asks only for the two standard system objects. Any other value also asks for
@@ -35,7 +35,7 @@ namespace quarania.commonComponent
                 // Version is set only on this branch. The other branch keeps the library default.
                 pdu.Version = 1; //Start searching with version 2 
                 pdu.BroadCastEnable = true; //Enable broadcast request default for searching agent 
-                pdu.ProtocolOptions = new adventnet.snmp.snmp2.UDPProtocolOptions((IPAddress)ipaddr, 161);
+                pdu.ProtocolOptions = new adventnet.snmp.snmp2.UDPProtocolOptions(ipaddr, 161);
                 pdu.Community = commu; //Setting community for session
                 pdu.Command = adventnet.snmp.snmp2.SnmpAPI.GET_REQ_MSG; //Setting Command for session   
                 pdu.AddNull(new adventnet.snmp.snmp2.SnmpOID(".1.3.6.1.2.1.1.2.0"));
@@ -45,7 +45,7 @@ namespace quarania.commonComponent
             {
                 pdu = new adventnet.snmp.snmp2.SnmpPDU();
                 pdu.BroadCastEnable = true; //Enable broadcast request default for searching agent 
-                pdu.ProtocolOptions = new adventnet.snmp.snmp2.UDPProtocolOptions((IPAddress)ipaddr, 161);
+                pdu.ProtocolOptions = new adventnet.snmp.snmp2.UDPProtocolOptions(ipaddr, 161);
                 pdu.Community = commu; //Setting community for session
                 pdu.Command = adventnet.snmp.snmp2.SnmpAPI.GET_REQ_MSG; //Setting Command for session   
                 pdu.AddNull(new adventnet.snmp.snmp2.SnmpOID(".1.3.6.1.2.1.1.2.0"));
@@ -66,13 +66,13 @@ namespace quarania.commonComponent
         /// <summary>
         /// Broadcast probes always use the extended request list, whatever type the caller chose.
         /// </summary>
-        private static void SearchAgentByIpAddressAnycBrdcst(string commu)
+        private static void SearchAgentByIpAddressAsyncBrdcst(string commu)
         {
             //broadcast
             for (int i = 0; i < 3; i++)
             {
                 System.Threading.Thread.Sleep(20);
-                SearchAgentByIpAddressAnyc(IPAddress.Broadcast, commu,1);
+                SearchAgentByIpAddressAsync(IPAddress.Broadcast, commu,1);
             }
         }
 
@@ -81,12 +81,10 @@ namespace quarania.commonComponent
         /// type lookup with only the first value, and any other count via the full vendor layout.
         /// Any failure is rethrown as one generic exception.
         /// </summary>
-        public static CDevice parseSearchResonse(adventnet.snmp.snmp2.SnmpPDU pdu)
+        public static CDevice parseSearchResponse(adventnet.snmp.snmp2.SnmpPDU pdu)
         {
             try
             {
-                string sdhType = pdu.GetVariable(0).ToString();
-
                 HFCTypes hfctype;
                 // With 4 bindings, only the first value is passed to the type lookup. The other
                 // arguments are null.
@@ -170,24 +168,23 @@ namespace quarania.commonComponent
         /// <param name="sipIf"></param>
         public static void SearchDeviceThread(SearchIpInfo sipIf)
         {
-            SearchIpInfo si = sipIf;
-            if (si.isBroadCast)
+            if (sipIf.isBroadCast)
             {
-                SearchAgentByIpAddressAnycBrdcst(si.community);
+                SearchAgentByIpAddressAsyncBrdcst(sipIf.community);
             }
             else
             {
                 // Each address from ipbegin to ipend is probed, both ends included. An empty
-                // range, where begin is greater than end, sends nothing. This changes si.ipbegin
+                // range, where begin is greater than end, sends nothing. This changes sipIf.ipbegin
                 // on the caller's object.
-                while (NetDataProcess.CompareIpAddress(si.ipbegin, si.ipend) <= 0)
+                while (NetDataProcess.CompareIpAddress(sipIf.ipbegin, sipIf.ipend) <= 0)
                 {
 
-                    SearchAgentByIpAddressAnyc(si.ipbegin, si.community, si.destiType);
+                    SearchAgentByIpAddressAsync(sipIf.ipbegin, sipIf.community, sipIf.destiType);
                     // A 10 ms pause between probes spreads the requests out. For example, a /24
                     // range takes at least about 2.5 s.
                     System.Threading.Thread.Sleep(10);
-                    si.ipbegin = NetDataProcess.IncIpAddress(si.ipbegin);
+                    sipIf.ipbegin = NetDataProcess.IncIpAddress(sipIf.ipbegin);
 
                 }
             }

@@ -37,13 +37,13 @@ namespace quarania.commonComponent
         /// <summary>
         /// IP收发工作引擎
         /// </summary>
-        public static IPSetEngne ipSetEngne;
+        public static IPSetEngine ipSetEngine;
 
 
         /// <summary>
         /// 是否英文版
         /// </summary>
-        public static bool isEnglishiVersion = false;
+        public static bool isEnglishVersion = false;
 
         /// <summary>
         /// 是否启动日志引擎
@@ -55,13 +55,13 @@ namespace quarania.commonComponent
         /// </summary>
         private static ILog log = null;
 
-        private static ILog log2 = null;
+        private static ILog errorLog = null;
         /// <summary>
         /// ErrorLog
         /// </summary>
         public static ILog ErrorLog
         {
-            get { return log2; }
+            get { return errorLog; }
         }
 
         /// <summary>
@@ -81,11 +81,11 @@ namespace quarania.commonComponent
         /// <param name="destDeviceIP"></param>
         public static void resetNmsCell(string destDeviceIP)
         {
-            if (!ipSetEngne.resetNmsCell(destDeviceIP, "public"))
+            if (!ipSetEngine.resetNmsCell(destDeviceIP, "public"))
             {
-                MessageBox.Show(isEnglishiVersion ? "Failed to restart the device！" : "重启设备失败！", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(isEnglishVersion ? "Failed to restart the device！" : "重启设备失败！", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-            else if (isEnglishiVersion)
+            else if (isEnglishVersion)
             {
                 logAppender.appearOneLog("Restart device       Time： " + System.DateTime.Now.ToString() + "    Destination：" + destDeviceIP);
             }
@@ -121,14 +121,14 @@ namespace quarania.commonComponent
             {
 
                 // Any null read makes Parse throw, so one failed read aborts the whole dialog.
-                nPamIP.IP = IPAddress.Parse(ipSetEngne.getNetInfor(destDeviceIP, RWString, IPSetEngne.IPAdddressStrOid));
-                nPamIP.GW = IPAddress.Parse(ipSetEngne.getNetInfor(destDeviceIP, RWString, IPSetEngne.GetwayStrOid));
-                nPamIP.SBT = IPAddress.Parse(ipSetEngne.getNetInfor(destDeviceIP, RWString, IPSetEngne.SubnetStrOid));
+                nPamIP.IP = IPAddress.Parse(ipSetEngine.getNetInfor(destDeviceIP, RWString, IPSetEngine.IPAddressStrOid));
+                nPamIP.GW = IPAddress.Parse(ipSetEngine.getNetInfor(destDeviceIP, RWString, IPSetEngine.GatewayStrOid));
+                nPamIP.SBT = IPAddress.Parse(ipSetEngine.getNetInfor(destDeviceIP, RWString, IPSetEngine.SubnetStrOid));
             }
             catch (Exception)
             {
 
-                if (isEnglishiVersion)
+                if (isEnglishVersion)
                 {
                     MessageBox.Show("Failed to get IP Parameter values！", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
@@ -146,7 +146,7 @@ namespace quarania.commonComponent
             string orgGW = nPamIP.GW.ToString();
             string orgSBT = nPamIP.SBT.ToString();
  
-            FNewNetParam fNewNet = new FNewNetParam(nPamIP, isEnglishiVersion);
+            FNewNetParam fNewNet = new FNewNetParam(nPamIP, isEnglishVersion);
             fNewNet.ShowDialog();
             // The dialog sets isAuthSuccess and isResetDevice and also updates the address fields
             // in place.
@@ -154,11 +154,11 @@ namespace quarania.commonComponent
             {
                 string tmpstr = ",";
 
-                if (!ipSetEngne.setNMSNetInfo(nPamIP.IP, nPamIP.GW, nPamIP.SBT, destDeviceIP, "public"))
+                if (!ipSetEngine.setNMSNetInfo(nPamIP.IP, nPamIP.GW, nPamIP.SBT, destDeviceIP, "public"))
                 {
-                    MessageBox.Show(isEnglishiVersion ? "Failed to set IP parameters！" : "设置IP信息失败！", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(isEnglishVersion ? "Failed to set IP parameters！" : "设置IP信息失败！", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
-                else if (isEnglishiVersion)
+                else if (isEnglishVersion)
                 {
                     logAppender.appearOneLog("Set IP parameters      Time： " + System.DateTime.Now.ToString() + "    Destination：" + destDeviceIP +
                    "   Content：" + orgIP + tmpstr + orgGW + tmpstr + orgSBT + "---->" + nPamIP.IP + tmpstr + nPamIP.GW + tmpstr + nPamIP.SBT);
@@ -191,14 +191,14 @@ namespace quarania.commonComponent
             nPamIP.isAuthSuccess = false;
             try
             {
-                nPamIP.IP = IPAddress.Parse(ipSetEngne.getNetInfor(destDeviceIP, RWString, ".1.3.6.1.4.1.17409.1.3.1.3.0"));
-                nPamIP.GW = IPAddress.Parse(ipSetEngne.getNetInfor(destDeviceIP, RWString, ".1.3.6.1.4.1.17409.1.3.1.19.0"));
-                nPamIP.SBT = IPAddress.Parse(ipSetEngne.getNetInfor(destDeviceIP, RWString, IPSetEngne.SubnetStrOid));
+                nPamIP.IP = IPAddress.Parse(ipSetEngine.getNetInfor(destDeviceIP, RWString, ".1.3.6.1.4.1.17409.1.3.1.3.0"));
+                nPamIP.GW = IPAddress.Parse(ipSetEngine.getNetInfor(destDeviceIP, RWString, ".1.3.6.1.4.1.17409.1.3.1.19.0"));
+                nPamIP.SBT = IPAddress.Parse(ipSetEngine.getNetInfor(destDeviceIP, RWString, IPSetEngine.SubnetStrOid));
             }
             catch (Exception)
             {
 
-                if (isEnglishiVersion)
+                if (isEnglishVersion)
                 {
                     MessageBox.Show("Failed to get IP Parameter values！", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
@@ -213,11 +213,11 @@ namespace quarania.commonComponent
             string orgGW = nPamIP.GW.ToString();
             string orgSBT = nPamIP.SBT.ToString();
 
-            FNewNetParam fNewNet = new FNewNetParam(nPamIP, isEnglishiVersion);
+            FNewNetParam fNewNet = new FNewNetParam(nPamIP, isEnglishVersion);
             fNewNet.ShowDialog();
             if (nPamIP.isAuthSuccess)
             {
-                ipSetEngne.setNMSNetInfo(nPamIP.IP, nPamIP.GW, nPamIP.SBT, destDeviceIP, "public");
+                ipSetEngine.setNMSNetInfo(nPamIP.IP, nPamIP.GW, nPamIP.SBT, destDeviceIP, "public");
             }
         }//set Ip
 
@@ -231,13 +231,13 @@ namespace quarania.commonComponent
         static void Main()
         {
             //mutex first
-            bool rn = false;
-            // A named mutex allows only one instance. rn is false when another process already
-            // holds the name.
-            appMutex = new Mutex(false,"Device IP Manager",out rn);
-            if (!rn)
+            bool createdNew = false;
+            // A named mutex allows only one instance. createdNew is false when another process
+            // already holds the name.
+            appMutex = new Mutex(false,"Device IP Manager",out createdNew);
+            if (!createdNew)
             {
-                if (isEnglishiVersion)
+                if (isEnglishVersion)
                 {
                     MessageBox.Show("The program has already been started!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
@@ -253,7 +253,7 @@ namespace quarania.commonComponent
             Control.CheckForIllegalCrossThreadCalls = false;
 
             // 设置当前的CurrentCulture系统信息
-            if (isEnglishiVersion)
+            if (isEnglishVersion)
             {
                 Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.CreateSpecificCulture("en");
                 Thread.CurrentThread.CurrentUICulture = Thread.CurrentThread.CurrentCulture;  
@@ -262,18 +262,18 @@ namespace quarania.commonComponent
             //log inits
             log4net.Config.XmlConfigurator.Configure();
             log = LogManager.GetLogger("loginfo");
-            log2 = LogManager.GetLogger("logerror");
+            errorLog = LogManager.GetLogger("logerror");
 
             // snmp engine inits
-            ipSetEngne = new IPSetEngne();
+            ipSetEngine = new IPSetEngine();
             // The engine and the search code share one server, and so one session and one local
             // port.
-            ipSetEngne.pduSevr = new PDUServer();
-            DeviceSearchEngine.searcher = ipSetEngne.pduSevr;
+            ipSetEngine.pduSevr = new PDUServer();
+            DeviceSearchEngine.searcher = ipSetEngine.pduSevr;
 
             try
             {
-                logAppender = new CDialogSearchDev(isEnglishiVersion);
+                logAppender = new CDialogSearchDev(isEnglishVersion);
                 Application.Run(logAppender);
             
             }

@@ -123,7 +123,7 @@ namespace quarania.commonComponent
         {
             try
             {
-                CDevice cdev = DeviceSearchEngine.parseSearchResonse(pdu);
+                CDevice cdev = DeviceSearchEngine.parseSearchResponse(pdu);
                 // The dialog singleton must exist before any reply arrives. Replies that fail to
                 // parse are silently ignored.
                 CDialogSearchDev.me.appearOneDevice(cdev);

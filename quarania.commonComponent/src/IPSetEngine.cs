@@ -6,11 +6,11 @@ using adventnet.snmp.snmp2;
 
 namespace quarania.commonComponent
 {
-    public class IPSetEngne
+    public class IPSetEngine
     {
-        public static  string IPAdddressStrOid = ".1.3.6.1.4.1.17409.1.100.1.0";
+        public static  string IPAddressStrOid = ".1.3.6.1.4.1.17409.1.100.1.0";
        
-        public static  string GetwayStrOid = ".1.3.6.1.4.1.17409.1.100.2.0";
+        public static  string GatewayStrOid = ".1.3.6.1.4.1.17409.1.100.2.0";
        
         public static  string SubnetStrOid = ".1.3.6.1.4.1.17409.1.100.3.0";
        
@@ -32,9 +32,7 @@ namespace quarania.commonComponent
                     {
                         sbtmp[i] = (byte)sbIPAdd[i];
                     }
-                    IPAddress IPAdd = new IPAddress(sbtmp);
-
-                    return IPAdd.ToString();
+                    return new IPAddress(sbtmp).ToString();
                 }
                 catch (Exception)
                 {
@@ -70,16 +68,12 @@ namespace quarania.commonComponent
 
                 // Each address goes out as a 4-byte octet string, not as an IP-address type. The
                 // get side decodes it that way too.
-                sbyte[] ip, gw;             
-                sbyte[] subnet = new sbyte[4];
+                sbyte[] ip = NetDataProcess.ParseIPAddress(sIP.ToString());
+                sbyte[] gw = NetDataProcess.ParseIPAddress(sGw.ToString());
+                sbyte[] subnet = NetDataProcess.ParseIPAddress(sSubnet.ToString());
 
-    
-                ip = NetDataProcess.ParseIPAddress(sIP.ToString());
-                gw = NetDataProcess.ParseIPAddress(sGw.ToString());
-                subnet = NetDataProcess.ParseIPAddress(sSubnet.ToString());
-
-                vbForIP = new SnmpVarBind(new SnmpOID(IPAdddressStrOid), new SnmpString(ip));
-                vbForGateway = new SnmpVarBind(new SnmpOID(GetwayStrOid), new SnmpString(gw));
+                vbForIP = new SnmpVarBind(new SnmpOID(IPAddressStrOid), new SnmpString(ip));
+                vbForGateway = new SnmpVarBind(new SnmpOID(GatewayStrOid), new SnmpString(gw));
                 vbForSubnet = new SnmpVarBind(new SnmpOID(SubnetStrOid), new SnmpString(subnet));
                 // IP, gateway and mask are sent in one SET request, in this order, so the device
                 // receives all three together.
@@ -127,14 +121,13 @@ namespace quarania.commonComponent
         /// </summary>
         public string  getNetInfor(string destDeviceIP, string ROCommunity, string oidString)
         {
-            SnmpPDU spSetPdu = new SnmpPDU();
-            spSetPdu.ProtocolOptions = new UDPProtocolOptions(IPAddress.Parse(destDeviceIP), 161);
-            spSetPdu.Command = SnmpAPI.GET_REQ_MSG;
+            SnmpPDU spGetPdu = new SnmpPDU();
+            spGetPdu.ProtocolOptions = new UDPProtocolOptions(IPAddress.Parse(destDeviceIP), 161);
+            spGetPdu.Command = SnmpAPI.GET_REQ_MSG;
             // The read community is used here. Callers pass "public" in practice.
-            spSetPdu.Community = ROCommunity;
-            SnmpOID soid = new SnmpOID(oidString);
-            spSetPdu.AddNull(soid);
-            SnmpPDU spAckPdu = (SnmpPDU)pduSevr.SyncSendSnmpPdu(spSetPdu);
+            spGetPdu.Community = ROCommunity;
+            spGetPdu.AddNull(new SnmpOID(oidString));
+            SnmpPDU spAckPdu = pduSevr.SyncSendSnmpPdu(spGetPdu);
             if (spAckPdu==null )
             {
                 return null;
@@ -143,8 +136,7 @@ namespace quarania.commonComponent
             try
             {
 
-                string netIp = ReParseNetParam(spAckPdu);
-                return netIp;
+                return ReParseNetParam(spAckPdu);
 
             }
             catch (Exception)
