@@ -85,7 +85,7 @@ namespace logDataEngine
 			DataRow[] foundRows ;
 
 			//检查日志数量
-			int i = (int)logDataModel.Tables[0].Rows.Count;
+			int i = logDataModel.Tables[0].Rows.Count;
 
 			// Order matters: the file is copied before rows are deleted, so the backup still holds
 			// the trimmed entries. A second copy on the same day overwrites the first.
@@ -113,7 +113,7 @@ namespace logDataEngine
 
 			}
 			//检查警告日志数量
-			i = (int)logDataModel.Tables[1].Rows.Count;
+			i = logDataModel.Tables[1].Rows.Count;
 			if (i >= MAXlogNumber)
 			{
 				if (!Directory.Exists(backupDatabaseFile))
@@ -358,8 +358,7 @@ namespace logDataEngine
 		/// </returns>
 		public dsModel logDt()
 		{
-			dsModel emPrompt = new dsModel(dsModel.dsModelTypes.dbManager,getLogDataSet());
-			return emPrompt;
+			return new dsModel(dsModel.dsModelTypes.dbManager,getLogDataSet());
 		}//end logDt
 
 		/// <summary>
@@ -417,7 +416,7 @@ namespace logDataEngine
 				return persisTrapLog() ? row : null;
 			}
 		}
-		private DataRow[] getTrapRowsWithDayIteval(DateTime beginTime, DateTime endTime)
+		private DataRow[] getTrapRowsWithDayInterval(DateTime beginTime, DateTime endTime)
 		{
 			// Both bounds are exclusive, and the times are compared as text in the current-culture
 			// date format.
@@ -433,7 +432,7 @@ namespace logDataEngine
 			Queue<nojuTrapLogTableRow> rows = new Queue<nojuTrapLogTableRow>();
 			lock (datasetLocker)
 			{
-				DataRow[] foundRows = getTrapRowsWithDayIteval(    beginTime,   endTime);
+				DataRow[] foundRows = getTrapRowsWithDayInterval(    beginTime,   endTime);
 				nojuTrapLogTableRow row;
 				foreach (DataRow foundRow in foundRows)
 				{
@@ -482,7 +481,7 @@ namespace logDataEngine
 			return logDataModel.Tables[0].Rows;
 		}
 
-		private DataRow[] getOperRowsWithDayIteval(DateTime beginTime, DateTime endTime)
+		private DataRow[] getOperRowsWithDayInterval(DateTime beginTime, DateTime endTime)
 		{
 			string strSQL = "OperLogTime < '" + endTime + " ' and OperLogTime > '" + beginTime + " '";
 			string strSort = "OperLogID DESC";
@@ -496,7 +495,7 @@ namespace logDataEngine
 			Queue<nojuOperLogTableRow> rows = new Queue<nojuOperLogTableRow>();
 			lock (datasetLocker)
 			{
-				DataRow[] foundRows = getOperRowsWithDayIteval(beginTime, endTime);
+				DataRow[] foundRows = getOperRowsWithDayInterval(beginTime, endTime);
 				nojuOperLogTableRow row;
 				foreach (DataRow foundRow in foundRows)
 				{
@@ -615,7 +614,7 @@ namespace logDataEngine
 		{
 			FileStream fs = null;
 			StreamWriter sw = null;
-			string strSeprateBar = ",";
+			string strSeparator = ",";
 			bool failed = false;
 			if (!Directory.Exists(filepath))
 			{
@@ -642,11 +641,11 @@ namespace logDataEngine
 					// Each entry is written as the ID in brackets on one line, then the fields
 					// comma-separated; the comma is not escaped inside field text.
 					sw.WriteLine('[' + foundRow[n++].ToString() + ']');
-					sw.WriteLine(foundRow[n++].ToString() + strSeprateBar +        //TrapLogTypeLevel
-						         foundRow[n++].ToString() + strSeprateBar +        //TrapLogType
-						         foundRow[n++].ToString() + strSeprateBar +        //TrapDevAddress
-				                 foundRow[n++].ToString() + strSeprateBar +        //neName
-					             foundRow[n++].ToString() + strSeprateBar +        //TrapLogContent
+					sw.WriteLine(foundRow[n++].ToString() + strSeparator +        //TrapLogTypeLevel
+						         foundRow[n++].ToString() + strSeparator +        //TrapLogType
+						         foundRow[n++].ToString() + strSeparator +        //TrapDevAddress
+				                 foundRow[n++].ToString() + strSeparator +        //neName
+					             foundRow[n++].ToString() + strSeparator +        //TrapLogContent
 					             foundRow[n++].ToString());                        //TrapLogTime
 				}
 			}
@@ -673,7 +672,7 @@ namespace logDataEngine
 		{
 			FileStream fs = null;
 			StreamWriter sw = null;
-			string strSeprateBar = ",";
+			string strSeparator = ",";
 			bool failed = false;
 			if (!Directory.Exists(filepath))
 			{
@@ -696,10 +695,10 @@ namespace logDataEngine
 				{
 					n = 0;
 					sw.WriteLine('[' + foundRow[n++].ToString() + ']');
-					sw.WriteLine(foundRow[n++].ToString() + strSeprateBar +        //OperLogTypeLevel
-						         foundRow[n++].ToString() + strSeprateBar +        //OperLogType
-						         foundRow[n++].ToString() + strSeprateBar +        //OperLogContent
-					             foundRow[n++].ToString() + strSeprateBar +        //OperLogTime
+					sw.WriteLine(foundRow[n++].ToString() + strSeparator +        //OperLogTypeLevel
+						         foundRow[n++].ToString() + strSeparator +        //OperLogType
+						         foundRow[n++].ToString() + strSeparator +        //OperLogContent
+					             foundRow[n++].ToString() + strSeparator +        //OperLogTime
 					             foundRow[n++].ToString());                        //OperLogUser
 				}
 			}

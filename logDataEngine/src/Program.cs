@@ -15,7 +15,7 @@ namespace logDataEngine
         {
 			// Constructing the engine runs the load, trim and compaction steps; Main then ends
 			// without keeping or disposing it.
-			LogDatabaseEngine log = new LogDatabaseEngine();
+			new LogDatabaseEngine();
         }//end Main()
         //Program
 
