@@ -68,7 +68,7 @@ namespace trapPrcss
             }
         }
 
-        public static bool isNodeExsist( SnmpOID oid )
+        public static bool isNodeExist( SnmpOID oid )
         {
             MibNode objMibNode = MibOperObj.getNearestNode( oid );
             if ( null == objMibNode )

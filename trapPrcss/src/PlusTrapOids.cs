@@ -12,11 +12,10 @@ namespace trapPrcss
 
         public PlusTrapOids()
         {
-            int i = 0;
             string[] temp = { "oaInputOpticalPower", "oaOutputOpticalPower", "oaPumpTemp", "oaPumpBIAS","oaPumpTEC","oaDCPowerVoltage"};
             
             
-            i = 0;
+            int i = 0;
             trapParamOiDLib.Add( oaInputOpticalPower, temp[i++] );
             trapParamOiDLib.Add( oaOutputOpticalPower, temp[i++] );
 
@@ -53,8 +52,8 @@ namespace trapPrcss
         private static string oaPumpBIAS3 = ".1.3.6.1.4.1.5591.1.11.1.3.1.1.3.1.3.11.3";
         private static string oaPumpTEC3 = ".1.3.6.1.4.1.5591.1.11.1.3.1.1.3.1.5.11.3";
         //wos2000
-        private static string p5V="." + "1.3.6.1.4.1.5591.1.11.2.2.1.1.2.1.2.4.1";
-        private static string v5V="." + "1.3.6.1.4.1.5591.1.11.2.2.1.1.2.1.2.5.2";
+        private static string p5V=".1.3.6.1.4.1.5591.1.11.2.2.1.1.2.1.2.4.1";
+        private static string v5V=".1.3.6.1.4.1.5591.1.11.2.2.1.1.2.1.2.5.2";
         #endregion
 
 

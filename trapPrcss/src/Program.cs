@@ -10,7 +10,7 @@ namespace trapPrcss {
         static void Main() {
             new quarania.hfc.common.trapData();
 
-            TrapPduServer trapServer = new TrapPduServer();
+            new TrapPduServer();
             // the session's receive thread is a background thread: keep the receiver running
             System.Threading.Thread.Sleep( System.Threading.Timeout.Infinite );
 

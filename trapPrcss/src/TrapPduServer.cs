@@ -26,11 +26,10 @@ namespace trapPrcss
             initSnmpAPI();
             // 初始化Trap处理中心
             tpPrcss = new TrapProCenter( true );
-            IxsaLia.CParamRows railwayPropertyTable = new IxsaLia.CParamRows();
-            List<quarania.hfc.common.CDataBasePropery.nojuParmsTableRow> railwayPropertyAllRows = railwayPropertyTable.ParmsTableAllRows;
-            if ( null != railwayPropertyAllRows )
+            List<quarania.hfc.common.CDataBasePropery.nojuParmsTableRow> paramTableAllRows = new IxsaLia.CParamRows().ParmsTableAllRows;
+            if ( null != paramTableAllRows )
             {
-                foreach ( quarania.hfc.common.CDataBasePropery.nojuParmsTableRow v in railwayPropertyAllRows )
+                foreach ( quarania.hfc.common.CDataBasePropery.nojuParmsTableRow v in paramTableAllRows )
                 {
                     tpPrcss.AddParamInfo( v );
                 }

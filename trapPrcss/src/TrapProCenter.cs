@@ -32,11 +32,11 @@ namespace trapPrcss
         public TrapProCenter(bool enableMibProcess)
             : this()
         {
-            MibProcess mib = new MibProcess(Application.StartupPath);
+            new MibProcess(Application.StartupPath);
         }
         public TrapProCenter()
         {
-            PlusTrapOids poids = new PlusTrapOids();
+            new PlusTrapOids();
             _ParamsHash = new Hashtable(800, 0.75f);
         }
 
@@ -128,7 +128,7 @@ namespace trapPrcss
                 }
                 else if (pdu.Enterprise.Equals(SupportedTrapEnterprises.es10Ident))
                 {
-                    return Parsewos4000AlarmEvent(pdu);
+                    return ParseWos4000AlarmEvent(pdu);
                 }
                 else if (pdu.Enterprise.Equals(SupportedTrapEnterprises.wos4000Ident))
                 {
@@ -240,10 +240,10 @@ namespace trapPrcss
                 return new CTrap(false);
             }
             string message = "HFC设备冷启动，";
-            SnmpVar telveq_addr = pdu.GetVariable(0);
+            SnmpVar phyAddr = pdu.GetVariable(0);
             message +=
                 "物理地址：" +
-                DProcess.GetPhyAddressString(AdventNetUtil.ToByteArray(telveq_addr.ToBytes()))
+                DProcess.GetPhyAddressString(AdventNetUtil.ToByteArray(phyAddr.ToBytes()))
                 + " 逻辑ID：" +
                 pdu.GetVariable(1).ToString();
             return new CTrap(TrapLogTypes.HfcColdStart, pdu.Address.ToString(),
@@ -263,10 +263,10 @@ namespace trapPrcss
             }
             string message = "HFC设备参数告警，";
             string miblabel = string.Empty;
-            SnmpVar telveq_addr = pdu.GetVariable(0);
+            SnmpVar phyAddr = pdu.GetVariable(0);
             message +=
                  "物理地址：" +
-                DProcess.GetPhyAddressString(AdventNetUtil.ToByteArray(telveq_addr.ToBytes()));
+                DProcess.GetPhyAddressString(AdventNetUtil.ToByteArray(phyAddr.ToBytes()));
             string logicID = pdu.GetVariable(1).ToString();
             message +=
                 " 逻辑ID：" +
@@ -433,7 +433,7 @@ namespace trapPrcss
         /// a fourth binding holds the slot. Only three bindings are checked, so a trap without
         /// binding 3 throws when the slot is read, and the outer handler returns an invalid trap.
         /// </summary>
-        private CTrap Parsewos4000AlarmEvent(SnmpPDU pdu)
+        private CTrap ParseWos4000AlarmEvent(SnmpPDU pdu)
         {
             if (pdu.VariableBindings.Count < 3)
             {
@@ -441,10 +441,10 @@ namespace trapPrcss
             }
             string message = "HFC设备参数告警，";
             string miblabel = string.Empty;
-            SnmpVar telveq_addr = pdu.GetVariable(0);
+            SnmpVar phyAddr = pdu.GetVariable(0);
             message +=
                 "物理地址：" +
-                DProcess.GetPhyAddressString(AdventNetUtil.ToByteArray(telveq_addr.ToBytes()));
+                DProcess.GetPhyAddressString(AdventNetUtil.ToByteArray(phyAddr.ToBytes()));
             message +=
                 " 逻辑ID：" +
                 pdu.GetVariable(1).ToString();
@@ -529,10 +529,10 @@ namespace trapPrcss
                 return new CTrap(false);
             }
             string message = "HFC设备热启动，";
-            SnmpVar telveq_addr = pdu.GetVariable(0);
+            SnmpVar phyAddr = pdu.GetVariable(0);
             message +=
                 "物理地址：" +
-                DProcess.GetPhyAddressString(AdventNetUtil.ToByteArray(telveq_addr.ToBytes()))
+                DProcess.GetPhyAddressString(AdventNetUtil.ToByteArray(phyAddr.ToBytes()))
                 + " 逻辑ID：" +
                 pdu.GetVariable(1).ToString();
             return new CTrap(TrapLogTypes.HfcWarmStart, pdu.Address.ToString(),
@@ -620,10 +620,10 @@ namespace trapPrcss
             {
                 message = "Fabrikam光开关通道切换，";
             }
-            SnmpVar telveq_addr = pdu.GetVariable(0);
+            SnmpVar phyAddr = pdu.GetVariable(0);
             message +=
                 "物理地址：" +
-                DProcess.GetPhyAddressString(AdventNetUtil.ToByteArray(telveq_addr.ToBytes()))
+                DProcess.GetPhyAddressString(AdventNetUtil.ToByteArray(phyAddr.ToBytes()))
                 + " 逻辑ID：" +
                 pdu.GetVariable(1).ToString();
 
@@ -651,13 +651,13 @@ namespace trapPrcss
                 return new CTrap(false);
             }
             string message = "WOS光平台重启动，";
-            SnmpVar telveq_addr = pdu.GetVariable(0);
+            SnmpVar phyAddr = pdu.GetVariable(0);
             message +=
                 "物理地址：" +
-                DProcess.GetPhyAddressString(AdventNetUtil.ToByteArray(telveq_addr.ToBytes()));
+                DProcess.GetPhyAddressString(AdventNetUtil.ToByteArray(phyAddr.ToBytes()));
             message +=
                 " 软件版本：" +
-                ((float)((int)pdu.GetVariable(1).ToValue() / 100f)).ToString("F");
+                ((int)pdu.GetVariable(1).ToValue() / 100f).ToString("F");
             return new CTrap(TrapLogTypes.WosTrapRestart, pdu.Address.ToString(),
                 message, System.DateTime.Now);
         }
@@ -709,10 +709,10 @@ namespace trapPrcss
                 return new CTrap(false);
             }
             string message = "HFC设备参数告警，";
-            SnmpVar telveq_addr = pdu.GetVariable(0);
+            SnmpVar phyAddr = pdu.GetVariable(0);
             message +=
                 "物理地址：" +
-                DProcess.GetPhyAddressString(AdventNetUtil.ToByteArray(telveq_addr.ToBytes()));
+                DProcess.GetPhyAddressString(AdventNetUtil.ToByteArray(phyAddr.ToBytes()));
             message +=
                 " 逻辑ID：" +
                 pdu.GetVariable(1).ToString();
@@ -742,10 +742,10 @@ namespace trapPrcss
                 return new CTrap(false);
             }
             string message = "HFC设备参数告警，";
-            SnmpVar telveq_addr = pdu.GetVariable(0);
+            SnmpVar phyAddr = pdu.GetVariable(0);
             message +=
                 "物理地址：" +
-                DProcess.GetPhyAddressString(AdventNetUtil.ToByteArray(telveq_addr.ToBytes()));
+                DProcess.GetPhyAddressString(AdventNetUtil.ToByteArray(phyAddr.ToBytes()));
             message +=
                 " 逻辑ID：" +
                 pdu.GetVariable(1).ToString();
