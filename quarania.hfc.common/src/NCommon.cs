@@ -6,10 +6,6 @@ using System.IO;
 using System.Net;
 using System.Security.Cryptography;
 using adventnet.snmp.snmp2;
-using System.Collections;
-using System.IO;
-
-using System.Net;
 using System.Net.NetworkInformation;
 
 

@@ -160,11 +160,7 @@ namespace quarania.hfc.common
             _MibDefinedOid = new SnmpOID(varinfo.ParamMibOID);//得到OID
             _FullSnmpOid = new SnmpOID(varinfo.ParamMibOID + _ExtraOidString);//附加OID
 
-            string stringtmp = "0";
-
-            SnmpVar snvtmp = SnmpVar.CreateVariable(stringtmp, SnmpVar.INTEGER);
-
-            CurrentVarBind = new SnmpVarBind(new SnmpOID(".0"), snvtmp);
+            CurrentVarBind = new SnmpVarBind(new SnmpOID(".0"), SnmpVar.CreateVariable("0", SnmpVar.INTEGER));
            
         }
 
@@ -312,9 +308,8 @@ namespace quarania.hfc.common
             intValue = intValue + 1087;
             if (_VarInfo.IsFormatEnable)
             {
-                // The product is cast to float before FormatText is applied, so the display
-                // precision is that of a float.
-                retstr = ((float)(_VarInfo.FormatCoff * intValue)).ToString(_VarInfo.FormatText) + _VarInfo.FormatUnit;
+                // The product is a float, so the display precision is that of a float.
+                retstr = (_VarInfo.FormatCoff * intValue).ToString(_VarInfo.FormatText) + _VarInfo.FormatUnit;
             }
             else
             {
@@ -341,7 +336,7 @@ namespace quarania.hfc.common
             intValue = intValue + 600;
             if (_VarInfo.IsFormatEnable)
             {
-                retstr = ((float)(_VarInfo.FormatCoff * intValue)).ToString(_VarInfo.FormatText) + _VarInfo.FormatUnit;
+                retstr = (_VarInfo.FormatCoff * intValue).ToString(_VarInfo.FormatText) + _VarInfo.FormatUnit;
             }
             else
             {
@@ -363,7 +358,7 @@ namespace quarania.hfc.common
             int intValue = (int)tmpvb.Variable.ToValue();
             if (_VarInfo.IsFormatEnable)
             {
-                retstr = ((float)(_VarInfo.FormatCoff * intValue)).ToString(_VarInfo.FormatText) + _VarInfo.FormatUnit;
+                retstr = (_VarInfo.FormatCoff * intValue).ToString(_VarInfo.FormatText) + _VarInfo.FormatUnit;
             }
             else
             {
@@ -399,7 +394,7 @@ namespace quarania.hfc.common
 
             if (_VarInfo.IsFormatEnable)
             {
-                retstr = ((float)(_VarInfo.FormatCoff * intValue)).ToString(_VarInfo.FormatText);
+                retstr = (_VarInfo.FormatCoff * intValue).ToString(_VarInfo.FormatText);
             }
             else
             {
@@ -520,8 +515,7 @@ namespace quarania.hfc.common
         /// </summary>
         public int toInteger(SnmpVarBind tmpvb)
         {
-            int intValue = (int)tmpvb.Variable.ToValue();
-            return intValue;
+            return (int)tmpvb.Variable.ToValue();
 
         }
     
@@ -692,7 +686,7 @@ namespace quarania.hfc.common
 			mROCommunity = row.ROCommunity;
 			mRWCommunity = row.RWCommunity;
 
-			// The parameter object is created later, by set0pen.
+			// The parameter object is created later, by setOpen.
 			pm = null;//在设备全部注册入树视图的时候才开始为其创建参数对象
 
 			isOpened = false;//在设备打开的时候才为其申请资源
@@ -720,7 +714,7 @@ namespace quarania.hfc.common
         /// Only true has any effect: it marks the device open and creates the parameter object for
         /// HFCType. Passing false leaves both unchanged.
         /// </summary>
-        public void set0pen(bool isOpened)
+        public void setOpen(bool isOpened)
         {
             if (isOpened == true)
             {
