@@ -132,9 +132,9 @@ namespace HfcSuite.Tests
         public void CutBindingsFollowTableOids()
         {
             VariableSnmpVar v = new FExample(Edfa, true).inputPower;
-            Assert.Equal(".1.3.6.1.4.1.17409.1.11.3.4", SnmpEngine.cutTableVaribaleSingle(new[] { 7 }, v, 4)[0].ObjectID.ToString());
+            Assert.Equal(".1.3.6.1.4.1.17409.1.11.3.4", SnmpEngine.cutTableVariableSingle(new[] { 7 }, v, 4)[0].ObjectID.ToString());
             WosParamForSetInfo info = new WosParamForSetInfo { pmSetList = new[] { 1, 2, 3, 4, 5 }, sByte = 0x09 };
-            Assert.Equal(Entry + "8.11.1.3.6.1.4.1.17409.1.11.3.2", SnmpEngine.cutTableVaribaleWithShold(info, v, 2)[4].ObjectID.ToString());
+            Assert.Equal(Entry + "8.11.1.3.6.1.4.1.17409.1.11.3.2", SnmpEngine.cutTableVariableWithThold(info, v, 2)[4].ObjectID.ToString());
         }
 
         [Fact]
@@ -145,12 +145,12 @@ namespace HfcSuite.Tests
             int[] raw = { 65, 30, -100, -120, 5 };
             for (int i = 0; i < 5; i++) subs[i].CurrentVarBind = new SnmpVarBind(subs[i].FullSnmpOid, new SnmpInt(raw[i]));
             subs[5].CurrentVarBind = new SnmpVarBind(subs[5].FullSnmpOid, new SnmpString(new sbyte[] { 0x0B }));
-            Assert.Equal(new[] { "6.5", "3.0", "-10.0", "-12.0", "0.5" }, SnmpEngine.praseTholdValueFromTmpTagInfo(subs));
-            Assert.Equal(0x0B, SnmpEngine.prasetalarmEnableFromTmpTagInfo(subs));
+            Assert.Equal(new[] { "6.5", "3.0", "-10.0", "-12.0", "0.5" }, SnmpEngine.parseTholdValueFromTmpTagInfo(subs));
+            Assert.Equal(0x0B, SnmpEngine.parseAlarmEnableFromTmpTagInfo(subs));
             subs[5].CurrentVarBind = new SnmpVarBind(subs[5].FullSnmpOid, new SnmpInt(6));
-            Assert.Equal(6, SnmpEngine.prasetalarmEnableFromTmpTagInfo(subs));
+            Assert.Equal(6, SnmpEngine.parseAlarmEnableFromTmpTagInfo(subs));
             subs[3].CurrentVarBind = new SnmpVarBind(subs[3].FullSnmpOid, new SnmpNull(SnmpVar.NOSUCHINSTANCE));
-            Assert.Null(SnmpEngine.praseTholdValueFromTmpTagInfo(subs));
+            Assert.Null(SnmpEngine.parseTholdValueFromTmpTagInfo(subs));
         }
 
         [Fact]

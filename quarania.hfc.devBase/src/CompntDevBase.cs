@@ -259,9 +259,9 @@ namespace quarania.hfc.devBase
                 return null;
             }
 
-            String[] valueStr = SnmpEngine.praseTholdValueFromTmpTagInfo(tmpTagInfo.subVariableSnmpVarS);
+            String[] valueStr = SnmpEngine.parseTholdValueFromTmpTagInfo(tmpTagInfo.subVariableSnmpVarS);
 
-            sbyte alarmEnAble = SnmpEngine.prasetalarmEnableFromTmpTagInfo(tmpTagInfo.subVariableSnmpVarS);
+            sbyte alarmEnAble = SnmpEngine.parseAlarmEnableFromTmpTagInfo(tmpTagInfo.subVariableSnmpVarS);
 
             if (valueStr == null)
             {
@@ -362,9 +362,9 @@ namespace quarania.hfc.devBase
                 return null;
             }
 
-            String[] valueStr = SnmpEngine.praseTholdValueFromTmpTagInfo(tmpTagInfo.subVariableSnmpVarS);
+            String[] valueStr = SnmpEngine.parseTholdValueFromTmpTagInfo(tmpTagInfo.subVariableSnmpVarS);
 
-            sbyte alarmEnAble = SnmpEngine.prasetalarmEnableFromTmpTagInfo(tmpTagInfo.subVariableSnmpVarS);
+            sbyte alarmEnAble = SnmpEngine.parseAlarmEnableFromTmpTagInfo(tmpTagInfo.subVariableSnmpVarS);
 
             if (valueStr == null)
             {
@@ -457,9 +457,9 @@ namespace quarania.hfc.devBase
                 return null;
             }
 
-            String[] valueStr = SnmpEngine.praseTholdValueFromTmpTagInfo(tmpTagInfo.subVariableSnmpVarS);
+            String[] valueStr = SnmpEngine.parseTholdValueFromTmpTagInfo(tmpTagInfo.subVariableSnmpVarS);
 
-            sbyte alarmEnAble = SnmpEngine.prasetalarmEnableFromTmpTagInfo(tmpTagInfo.subVariableSnmpVarS);
+            sbyte alarmEnAble = SnmpEngine.parseAlarmEnableFromTmpTagInfo(tmpTagInfo.subVariableSnmpVarS);
 
             if (valueStr == null)
             {
@@ -613,9 +613,9 @@ namespace quarania.hfc.devBase
         public void setDBTableValue(String txtValue,VariableSnmpVar tmpTagInfo, int row)
         { 
             intBackInfo paraBack = new intBackInfo();
-            using (FVarValue sAntennaAlarm = new FVarValue(paraBack, txtValue,isAdmin))
+            using (FVarValue valueForm = new FVarValue(paraBack, txtValue,isAdmin))
             {
-                sAntennaAlarm.ShowDialog(this);
+                valueForm.ShowDialog(this);
             }
             if (FVarValue.isOked == 1)
             {
@@ -634,8 +634,8 @@ namespace quarania.hfc.devBase
                     return;
                 }
                 ParameterizedThreadStart ParStart = new ParameterizedThreadStart(basicSnmp.setParam);
-                Thread portmodeRunning = new Thread(ParStart);
-                portmodeRunning.Start(SnmpEngine.cutTableVaribaleSingle(valueItem, tmpTagInfo, row + 1));
+                Thread setParamThread = new Thread(ParStart);
+                setParamThread.Start(SnmpEngine.cutTableVariableSingle(valueItem, tmpTagInfo, row + 1));
             }
         }
 
@@ -649,9 +649,9 @@ namespace quarania.hfc.devBase
         { 
             intBackInfo paraBack = new intBackInfo();
             paraBack.rString1 = title;
-            using (FVarValue sAntennaAlarm = new FVarValue(paraBack, txtValue, isAdmin))
+            using (FVarValue valueForm = new FVarValue(paraBack, txtValue, isAdmin))
             {
-                sAntennaAlarm.ShowDialog(this);
+                valueForm.ShowDialog(this);
             }
             if (FVarValue.isOked == 1)
             {
@@ -670,8 +670,8 @@ namespace quarania.hfc.devBase
                     return;
                 }
                 ParameterizedThreadStart ParStart = new ParameterizedThreadStart(basicSnmp.setParam);
-                Thread portmodeRunning = new Thread(ParStart);
-                portmodeRunning.Start(SnmpEngine.cutTableVaribaleSingle(valueItem, tmpTagInfo, row + 1));
+                Thread setParamThread = new Thread(ParStart);
+                setParamThread.Start(SnmpEngine.cutTableVariableSingle(valueItem, tmpTagInfo, row + 1));
             }
         }
 
@@ -685,9 +685,9 @@ namespace quarania.hfc.devBase
         {
       
             intBackInfo paraBack = new intBackInfo();
-            using (FVarValue sAntennaAlarm = new FVarValue(paraBack, txtValue, isAdmin))
+            using (FVarValue valueForm = new FVarValue(paraBack, txtValue, isAdmin))
             {
-                sAntennaAlarm.ShowDialog(this);
+                valueForm.ShowDialog(this);
             }
             if (FVarValue.isOked == 1)
             {
@@ -706,8 +706,8 @@ namespace quarania.hfc.devBase
                     return;
                 }
                 ParameterizedThreadStart ParStart = new ParameterizedThreadStart(basicSnmp.setParam);
-                Thread portmodeRunning = new Thread(ParStart);
-                portmodeRunning.Start(SnmpEngine.cutTableVaribaleSingle(valueItem, tmpTagInfo, row + 1));
+                Thread setParamThread = new Thread(ParStart);
+                setParamThread.Start(SnmpEngine.cutTableVariableSingle(valueItem, tmpTagInfo, row + 1));
             }
         }
 
@@ -722,9 +722,9 @@ namespace quarania.hfc.devBase
         {
 
             intBackInfo paraBack = new intBackInfo();
-            using (FVarValue sAntennaAlarm = new FVarValue(paraBack, txtValue, isAdmin))
+            using (FVarValue valueForm = new FVarValue(paraBack, txtValue, isAdmin))
             {
-                sAntennaAlarm.ShowDialog(this);
+                valueForm.ShowDialog(this);
             }
             if (FVarValue.isOked == 1)
             {
@@ -743,8 +743,8 @@ namespace quarania.hfc.devBase
                     return;
                 }
                 ParameterizedThreadStart ParStart = new ParameterizedThreadStart(basicSnmp.setParam);
-                Thread portmodeRunning = new Thread(ParStart);
-                portmodeRunning.Start(SnmpEngine.cutMajorVaribaleSingle(valueItem, tmpTagInfo));
+                Thread setParamThread = new Thread(ParStart);
+                setParamThread.Start(SnmpEngine.cutMajorVariableSingle(valueItem, tmpTagInfo));
             }
         }
 
@@ -753,9 +753,9 @@ namespace quarania.hfc.devBase
 
             intBackInfo paraBack = new intBackInfo();
             paraBack.rString1 = title;
-            using (FVarValue sAntennaAlarm = new FVarValue(paraBack, txtValue, isAdmin))
+            using (FVarValue valueForm = new FVarValue(paraBack, txtValue, isAdmin))
             {
-                sAntennaAlarm.ShowDialog(this);
+                valueForm.ShowDialog(this);
             }
             if (FVarValue.isOked == 1)
             {
@@ -774,8 +774,8 @@ namespace quarania.hfc.devBase
                     return;
                 }
                 ParameterizedThreadStart ParStart = new ParameterizedThreadStart(basicSnmp.setParam);
-                Thread portmodeRunning = new Thread(ParStart);
-                portmodeRunning.Start(SnmpEngine.cutMajorVaribaleSingle(valueItem, tmpTagInfo));
+                Thread setParamThread = new Thread(ParStart);
+                setParamThread.Start(SnmpEngine.cutMajorVariableSingle(valueItem, tmpTagInfo));
             }
         }
 
@@ -784,9 +784,9 @@ namespace quarania.hfc.devBase
 
             intBackInfo paraBack = new intBackInfo();
             paraBack.rString1 = title;
-            using (FVarValue sAntennaAlarm = new FVarValue(paraBack, txtValue, isAdmin))
+            using (FVarValue valueForm = new FVarValue(paraBack, txtValue, isAdmin))
             {
-                sAntennaAlarm.ShowDialog(this);
+                valueForm.ShowDialog(this);
             }
             if (FVarValue.isOked == 1)
             {
@@ -806,8 +806,8 @@ namespace quarania.hfc.devBase
                 }
                 ParameterizedThreadStart ParStart = new ParameterizedThreadStart(basicSnmp.setParam);
 
-                Thread portmodeRunning = new Thread(ParStart);
-                portmodeRunning.Start(SnmpEngine.cutMajorVaribaleSingle(valueItem, tmpTagInfo));
+                Thread setParamThread = new Thread(ParStart);
+                setParamThread.Start(SnmpEngine.cutMajorVariableSingle(valueItem, tmpTagInfo));
             }
         }
         public void setONOFFValue(String txtValue, VariableSnmpVar tmpTagInfo, Object[] items)
@@ -823,12 +823,12 @@ namespace quarania.hfc.devBase
                     currentIndex = i + 1;
                 }
             }
-            using (FVarValueOnOff sAntennaAlarm = new FVarValueOnOff(paraBack,
+            using (FVarValueOnOff valueForm = new FVarValueOnOff(paraBack,
                 currentIndex,
                 isAdmin,
                 items))
             {
-                sAntennaAlarm.ShowDialog(this);
+                valueForm.ShowDialog(this);
             }
 
             if (FVarValueOnOff.isOked == 1)
@@ -840,8 +840,8 @@ namespace quarania.hfc.devBase
                 valueItem[valueindex++] = paraBack.ch1 + 1;
 
                 ParameterizedThreadStart ParStart = new ParameterizedThreadStart(basicSnmp.setParam);
-                Thread portmodeRunning = new Thread(ParStart);
-                portmodeRunning.Start(SnmpEngine.cutMajorVaribaleSingle(valueItem, tmpTagInfo));
+                Thread setParamThread = new Thread(ParStart);
+                setParamThread.Start(SnmpEngine.cutMajorVariableSingle(valueItem, tmpTagInfo));
             }
         }
         public void setONOFFValueTable(String txtValue, VariableSnmpVar tmpTagInfo, Object[] items,int row)
@@ -857,12 +857,12 @@ namespace quarania.hfc.devBase
                     currentIndex = i + 1;
                 }
             }
-            using (FVarValueOnOff sAntennaAlarm = new FVarValueOnOff(paraBack,
+            using (FVarValueOnOff valueForm = new FVarValueOnOff(paraBack,
                 currentIndex,
                 isAdmin,
                 items))
             {
-                sAntennaAlarm.ShowDialog(this);
+                valueForm.ShowDialog(this);
             }
 
             if (FVarValueOnOff.isOked == 1)
@@ -874,8 +874,8 @@ namespace quarania.hfc.devBase
                 valueItem[valueindex++] = paraBack.ch1 + 1;
 
                 ParameterizedThreadStart ParStart = new ParameterizedThreadStart(basicSnmp.setParam);
-                Thread portmodeRunning = new Thread(ParStart);
-                portmodeRunning.Start(SnmpEngine.cutTableVaribaleSingle(valueItem, tmpTagInfo, row + 1));
+                Thread setParamThread = new Thread(ParStart);
+                setParamThread.Start(SnmpEngine.cutTableVariableSingle(valueItem, tmpTagInfo, row + 1));
             }
         }
         /// <summary>
@@ -886,9 +886,9 @@ namespace quarania.hfc.devBase
         public void setIntValue(String txtValue,VariableSnmpVar tmpTagInfo)
         {
             intBackInfo paraBack = new intBackInfo();
-            using (FVarValue sAntennaAlarm = new FVarValue(paraBack, txtValue, isAdmin))
+            using (FVarValue valueForm = new FVarValue(paraBack, txtValue, isAdmin))
             {
-                sAntennaAlarm.ShowDialog(this);
+                valueForm.ShowDialog(this);
             }
             if (FVarValue.isOked == 1)
             {
@@ -905,8 +905,8 @@ namespace quarania.hfc.devBase
                     return;
                 }
                 ParameterizedThreadStart ParStart = new ParameterizedThreadStart(basicSnmp.setParam);
-                Thread portmodeRunning = new Thread(ParStart);
-                portmodeRunning.Start(SnmpEngine.cutMajorVaribaleSingle(valueItem, tmpTagInfo));
+                Thread setParamThread = new Thread(ParStart);
+                setParamThread.Start(SnmpEngine.cutMajorVariableSingle(valueItem, tmpTagInfo));
             }
         }
         /// <summary>
@@ -921,8 +921,8 @@ namespace quarania.hfc.devBase
                 return;
 
             ParameterizedThreadStart ParStart = new ParameterizedThreadStart(basicSnmp.setParam);
-            Thread portmodeRunning = new Thread(ParStart);
-            portmodeRunning.Start(SnmpEngine.cutMajorVaribaleWithThold(tmpTagWithInfo, tmpTagInfo));
+            Thread setParamThread = new Thread(ParStart);
+            setParamThread.Start(SnmpEngine.cutMajorVariableWithThold(tmpTagWithInfo, tmpTagInfo));
         }
 
         /// <summary>
@@ -940,8 +940,8 @@ namespace quarania.hfc.devBase
                 return;
 
             ParameterizedThreadStart ParStart = new ParameterizedThreadStart(basicSnmp.setParam);
-            Thread portmodeRunning = new Thread(ParStart);
-            portmodeRunning.Start(SnmpEngine.cutTableVaribaleWithShold(pmSetInfo, tmpTagInfo, row + 1));
+            Thread setParamThread = new Thread(ParStart);
+            setParamThread.Start(SnmpEngine.cutTableVariableWithThold(pmSetInfo, tmpTagInfo, row + 1));
         }
         public void setTholdTableValue(String txtValue, VariableSnmpVar tmpTagInfo, int row,int offset)
         { 
@@ -953,8 +953,8 @@ namespace quarania.hfc.devBase
                 return;
 
             ParameterizedThreadStart ParStart = new ParameterizedThreadStart(basicSnmp.setParam);
-            Thread portmodeRunning = new Thread(ParStart);
-            portmodeRunning.Start(SnmpEngine.cutTableVaribaleWithShold(pmSetInfo, tmpTagInfo, row + 1));
+            Thread setParamThread = new Thread(ParStart);
+            setParamThread.Start(SnmpEngine.cutTableVariableWithThold(pmSetInfo, tmpTagInfo, row + 1));
         }
         #endregion
 

@@ -11,7 +11,7 @@ namespace quarania.hfc.devBase
         /// <summary>
         /// 四个门限和回差按各子变量的显示方式显示的文字；缺少一个时返回null
         /// </summary>
-        public static string[] praseTholdValueFromTmpTagInfo(VariableSnmpVar[] subVars)
+        public static string[] parseTholdValueFromTmpTagInfo(VariableSnmpVar[] subVars)
         {
             string[] values = new string[5];
             for (int i = 0; i < values.Length; i++)
@@ -28,7 +28,7 @@ namespace quarania.hfc.devBase
         /// <summary>
         /// 告警使能字节：0x1..0x8 对应 ch1..ch4
         /// </summary>
-        public static sbyte prasetalarmEnableFromTmpTagInfo(VariableSnmpVar[] subVars)
+        public static sbyte parseAlarmEnableFromTmpTagInfo(VariableSnmpVar[] subVars)
         {
             SnmpVarBind vb = subVars[5].CurrentVarBind;
             if (vb == null)
@@ -43,17 +43,17 @@ namespace quarania.hfc.devBase
             return bytes.Length > 0 ? bytes[0] : (sbyte)0;
         }
 
-        public static SnmpVarBind[] cutMajorVaribaleSingle(int[] values, VariableSnmpVar tagInfo)
+        public static SnmpVarBind[] cutMajorVariableSingle(int[] values, VariableSnmpVar tagInfo)
         {
             return new SnmpVarBind[] { new SnmpVarBind(tagInfo.FullSnmpOid, new SnmpInt(values[0])) };
         }
 
-        public static SnmpVarBind[] cutTableVaribaleSingle(int[] values, VariableSnmpVar tagInfo, int row)
+        public static SnmpVarBind[] cutTableVariableSingle(int[] values, VariableSnmpVar tagInfo, int row)
         {
             return new SnmpVarBind[] { new SnmpVarBind(new SnmpOID(tagInfo.MibDefinedOid + "." + row), new SnmpInt(values[0])) };
         }
 
-        public static SnmpVarBind[] cutMajorVaribaleWithThold(WosParamForSetInfo setInfo, VariableSnmpVar tagInfo)
+        public static SnmpVarBind[] cutMajorVariableWithThold(WosParamForSetInfo setInfo, VariableSnmpVar tagInfo)
         {
             SnmpOID[] oids = new SnmpOID[6];
             for (int i = 0; i < oids.Length; i++)
@@ -63,7 +63,7 @@ namespace quarania.hfc.devBase
             return cutThold(setInfo, oids);
         }
 
-        public static SnmpVarBind[] cutTableVaribaleWithShold(WosParamForSetInfo setInfo, VariableSnmpVar tagInfo, int row)
+        public static SnmpVarBind[] cutTableVariableWithThold(WosParamForSetInfo setInfo, VariableSnmpVar tagInfo, int row)
         {
             SnmpOID[] oids = new SnmpOID[6];
             for (int i = 0; i < oids.Length; i++)
