@@ -7,9 +7,8 @@ namespace quarania.hfc.BaseLog
         HfcWarmStart = 2,
         TestOnline = 3,
         /// <summary>
-        /// Members from here on get implicit values counting up from 3, so GetTrapLogType depends
-        /// on this order. Inserting or reordering members shifts those values and changes the
-        /// mapping.
+        /// Members from here on get implicit values counting up from 4. The log database stores
+        /// these values, so inserting or reordering members changes what stored rows read back as.
         /// </summary>
         HfcAlarmEventNormal,
         HfcAlarmEventHi,
