@@ -224,7 +224,7 @@ namespace quarania.hfc.devBase
                         (SnmpVarBind)dataModel.StatusTableCells[i + j * pTableView.Items.Count];
 
                     //整型变量
-                    if (tmpVarBind.Variable.GetType() == 2)
+                    if (tmpVarBind.Variable.GetType() == SnmpVar.INTEGER)
                     {
                         int valueStuts = (int)tmpVarBind.Variable.ToValue();
                         fillListItemStatus(valueStuts,

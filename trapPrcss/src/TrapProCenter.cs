@@ -55,7 +55,7 @@ namespace trapPrcss
                 return false;
             }
             //oid数据格式，第0个字节为06
-            if (data[0] != 6)
+            if (data[0] != SnmpVar.OBJID)
             {
                 return false;
             }
@@ -89,7 +89,7 @@ namespace trapPrcss
             // onto the integer's length byte.
             tmpindex = tmpindex + oidlength;
             //value数据格式，第0个字节为02
-            if (data[tmpindex++] != 0x02) return false;
+            if (data[tmpindex++] != SnmpVar.INTEGER) return false;
             // Everything left after the tag is handed to the decoder, length byte included. The
             // integer may be a byte shorter than usual, so its size is taken from what remains
             // rather than fixed.
@@ -783,9 +783,9 @@ namespace trapPrcss
             message += "; 参数名称：" + info.ParamMibLabel;
             if (info.IsFormatEnable)
             {
-                // Type code 2 is required before the value is cast to int; otherwise the trap is
+                // An INTEGER is required before the value is cast to int; otherwise the trap is
                 // dropped.
-                if ((pdu.GetVariableBinding(1).Variable).GetType() != 2)
+                if ((pdu.GetVariableBinding(1).Variable).GetType() != SnmpVar.INTEGER)
                 {
                     return new CTrap(false);
                 }
